@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BossScouterYajirushi : MonoBehaviour {
+
+	void Update () {
+	}
+}

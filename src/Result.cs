@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Result : MonoBehaviour {
+
+	void OnClick (){
+		// Opens the result popup under the UI container.
+		Tools.Instance.createObject (Resources.Load ("Popup/Popup_Result"), Manager.Instance.UiContainer.transform);
+	}
+}
