@@ -15,11 +15,11 @@ public class AchievementMenuCreate : MonoBehaviour {
 		List<AchievementTable.Row> clearRows = new List<AchievementTable.Row>();
 		List<AchievementTable.Row> unKnownRows = new List<AchievementTable.Row>();
 		List<AchievementTable.Row> unlockRows = new List<AchievementTable.Row>();
-		// Rows whose status is none of NoneSet, Clear or Unlock are not added to any list and so
+		// Rows whose status is none of Lock, Clear or Unlock are not added to any list and so
 		// never get a menu entry.
 		foreach (AchievementTable.Row row in allDatas) {
 			Consts.AchievmentStatusType achievementFlg = UserData.loadAchivementStatus((row.achievement_code));
-			if (Consts.AchievmentStatusType.NoneSet == achievementFlg) {
+			if (Consts.AchievmentStatusType.Lock == achievementFlg) {
 				unKnownRows.Add(row);
 			} else if (Consts.AchievmentStatusType.Clear == achievementFlg) {
 				clearRows.Add(row);

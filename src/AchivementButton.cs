@@ -33,7 +33,7 @@ public class AchivementButton : MonoBehaviour {
 		reward.text = clearRow.reward;
 
 		//動的に書き換えたいため
-		if (Consts.AchievmentStatusType.NoneSet == achievementFlg) {
+		if (Consts.AchievmentStatusType.Lock == achievementFlg) {
 			//未設定の場合、（未解放）
 			medalImage.sprite = lockSprite;
 			hikari.SetActive(false);

@@ -272,25 +272,25 @@ public class DispFlyingAreaStatus : MonoBehaviour
 
 			// The else-if chain unlocks at most one achievement per frame, lowest qualifying
 			// unachieved threshold first. Higher ones follow on later frames.
-			if( 100.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly01") == Consts.AchivementStatus.NotAchieved ){
+			if( 100.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly01") == Consts.AchievmentStatusType.Lock ){
 				StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.fly01");
-			}else if( 500.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly02") == Consts.AchivementStatus.NotAchieved ){
+			}else if( 500.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly02") == Consts.AchievmentStatusType.Lock ){
 				StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.fly02");
-			}else if( 1000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly03") == Consts.AchivementStatus.NotAchieved ){
+			}else if( 1000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly03") == Consts.AchievmentStatusType.Lock ){
 				StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.fly03");
-			}else if( 2000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly04") == Consts.AchivementStatus.NotAchieved ){
+			}else if( 2000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly04") == Consts.AchievmentStatusType.Lock ){
 				StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.fly04");
-			}else if( 3000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly05") == Consts.AchivementStatus.NotAchieved ){
+			}else if( 3000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly05") == Consts.AchievmentStatusType.Lock ){
 				StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.fly05");
-			}else if( 4000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly06") == Consts.AchivementStatus.NotAchieved ){
+			}else if( 4000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly06") == Consts.AchievmentStatusType.Lock ){
 				StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.fly06");
-			}else if( 5000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly07") == Consts.AchivementStatus.NotAchieved ){
+			}else if( 5000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly07") == Consts.AchievmentStatusType.Lock ){
 				StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.fly07");
-			}else if( 10000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly08") == Consts.AchivementStatus.NotAchieved ){
+			}else if( 10000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly08") == Consts.AchievmentStatusType.Lock ){
 				StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.fly08");
-			}else if( 20000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly09") == Consts.AchivementStatus.NotAchieved ){
+			}else if( 20000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly09") == Consts.AchievmentStatusType.Lock ){
 				StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.fly09");
-			}else if( 25000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly10") == Consts.AchivementStatus.NotAchieved ){
+			}else if( 25000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.fly10") == Consts.AchievmentStatusType.Lock ){
 				StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.fly10");
 			}
 		}

@@ -8,9 +8,8 @@ public class DoubleCoinButton : MonoBehaviour {
 
 	// Use this for initialization
 	void Start(){
-		// Readiness is checked only once, so an ad that loads later leaves the button grey. App
-		// types other than Admob and Amazon keep availability false.
-		if(Manager.Instance.appType == Manager.AppType.Admob){
+		// Readiness is checked only once, so an ad that loads later leaves the button grey.
+		if(Manager.Instance.appType == Manager.AppType.iOS_Android){
 			//リワード動画
 			if(Manager.Instance.AdfurikunMovieRewardManager().adfriUtility.isPreparedMovieReward ()){
 				button.color = Color.white;

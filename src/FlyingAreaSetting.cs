@@ -305,7 +305,7 @@ public class FlyingAreaSetting : MonoBehaviour {
 				{
 					//着地したので、臨時で広告表示
 					#if UNITY_ANDROID && (!UNITY_EDITOR)
-					if (Manager.Instance.appType == Manager.AppType.AndroidMarket && !UserData.IAP_AdOff) {
+					if (Manager.Instance.appType == Manager.AppType.iOS_Android && !UserData.IAP_AdOff) {
 					AdMobManager.Instance.ShowBunner();
 					} else if(Manager.Instance.appType == Manager.AppType.Amazon){
 					}
@@ -438,17 +438,17 @@ public class FlyingAreaSetting : MonoBehaviour {
 
 
 	void achievementCheck( float checkValue){
-		if( 100.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.height01") == Consts.AchivementStatus.NotAchieved ){
+		if( 100.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.height01") == Consts.AchievmentStatusType.Lock ){
 			StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.height01");
-		}else if( 200.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.height02") == Consts.AchivementStatus.NotAchieved ){
+		}else if( 200.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.height02") == Consts.AchievmentStatusType.Lock ){
 			StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.height02");
-		}else if( 300.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.height03") == Consts.AchivementStatus.NotAchieved ){
+		}else if( 300.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.height03") == Consts.AchievmentStatusType.Lock ){
 			StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.height03");
-		}else if( 500.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.height04") == Consts.AchivementStatus.NotAchieved ){
+		}else if( 500.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.height04") == Consts.AchievmentStatusType.Lock ){
 			StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.height04");
-		}else if( 1000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.height05") == Consts.AchivementStatus.NotAchieved ){
+		}else if( 1000.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.height05") == Consts.AchievmentStatusType.Lock ){
 			StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.height05");
-		}else if( 1500.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.height06") == Consts.AchivementStatus.NotAchieved ){
+		}else if( 1500.0f < checkValue && UserData.loadAchivementStatus ("moc.brideto.achiv.height06") == Consts.AchievmentStatusType.Lock ){
 			StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.height06");
 		}
 	}

@@ -43,7 +43,7 @@ public class FollowBody : MonoBehaviour
             // flight.
             posiY = this.transform.position.y - body.transform.position.y;
         }
-        if (Manager.Instance.flyingAreaSetting().characterStatus == FlyingAreaSetting.CharacterStatus.Dead)
+        if (Manager.Instance.flyingAreaSetting().characterStatus == FlyingAreaSetting.CharacterStatus.Sukekiyo)
         {
             return;
         }

@@ -95,9 +95,9 @@ public class GachaStartButton : MonoBehaviour {
 
 				} else{ //ガチャ不可能
 
-					// With too little gold, iOS opens the coin shop and Amazon shows a message.
-					// Other app types do nothing.
-					if(Manager.Instance.appType == Manager.AppType.iOS){
+					// With too little gold, the store build opens the coin shop and Amazon shows a
+					// message.
+					if(Manager.Instance.appType == Manager.AppType.iOS_Android){
 						
 						Manager.Instance.stageManager().createPopup("addCoin");
 						return;

@@ -22,7 +22,7 @@ public class HeadItemButtonUse : MonoBehaviour
         }
 
 
-        if (0 < Manager.Instance.flyingAreaSetting().headItemCount && Manager.Instance.flyingAreaSetting().nowCharacterMode == FlyingAreaSetting.CharacterMode.Normal)
+        if (0 < Manager.Instance.flyingAreaSetting().headItemCount && Manager.Instance.flyingAreaSetting().nowCharacterMode == FlyingAreaSetting.CharacterMode.Nomal)
         {
             if (Manager.Instance.flyingAreaSetting().characterBody.transform.position.y < 1500)
             {

@@ -50,7 +50,7 @@ public class ItemUpgreadButton : MonoBehaviour
 
 		} else {
 			//お金返してポップアップ
-			if (Manager.Instance.appType == Manager.AppType.Android) {
+			if (Manager.Instance.appType == Manager.AppType.iOS_Android) {
 				Manager.Instance.stageManager().createPopup("addCoin");
 			} else if (Manager.Instance.appType == Manager.AppType.Amazon) {
 				Manager.Instance.stageManager().createMessagePopup("ゴールドないよ","飛んでゴールドを貯めてね", "あいよ");

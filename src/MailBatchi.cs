@@ -39,7 +39,7 @@ public class MailBatchi : MonoBehaviour {
 
 				// A notice counts only once the flight count has reached its threshold, it is not
 				// deleted and it is still unread.
-				if (int.Parse (mData.count) <= UserData.flightCount && mData.delete_flg != "1" && UserData.loadInfoStatus (mData.Info_id) == Consts.MailStatus.Unread) {
+				if (int.Parse (mData.count) <= UserData.flightCount && mData.delete_flg != "1" && UserData.loadInfoStatus (mData.Info_id) == Consts.MailStatus.NotRead) {
 					infoReadedCount++;
 				}
 					

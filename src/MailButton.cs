@@ -25,7 +25,7 @@ public class MailButton : MonoBehaviour {
 		isMail = false;
 
 		infoData = mailData;
-		if (UserData.loadInfoStatus (mailData.Info_id) == Consts.MailStatus.Unread) {
+		if (UserData.loadInfoStatus (mailData.Info_id) == Consts.MailStatus.NotRead) {
 			// Unread rows get a prefix and a yellow colour.
 			title.text = "【未読】" + mailData.title;
 			title.color = Tools.Instance.getColor (246, 255, 0);
@@ -46,7 +46,7 @@ public class MailButton : MonoBehaviour {
 		isMail = true;
 
 		this.mailData = mailData;
-		if (UserData.loadMailStatus(mailData.mail_id) == Consts.MailStatus.Unread) {
+		if (UserData.loadMailStatus(mailData.mail_id) == Consts.MailStatus.NotRead) {
 			title.text = "【未読】" + mailData.title;
 			title.color = Tools.Instance.getColor (246, 255, 0);
 			readed = false;

@@ -9,7 +9,7 @@ public class MovieRewardButton : MonoBehaviour {
 	// Use this for initialization
 	void Awake(){
 		// This runs in Awake and not Start. On Amazon the button is deactivated, not destroyed.
-		if(Manager.Instance.appType == Manager.AppType.Admob){
+		if(Manager.Instance.appType == Manager.AppType.iOS_Android){
 			//リワード動画
 			if(Manager.Instance.AdfurikunMovieRewardManager().adfriUtility.isPreparedMovieReward ()){
 				button.color = Color.white;

@@ -10,7 +10,7 @@ public class ShotButton : MonoBehaviour {
 			return;
 		}
 		// Fires only with ammo left and the character in normal mode.
-		if (0 < Manager.Instance.flyingAreaSetting().shotCount && Manager.Instance.flyingAreaSetting().nowCharacterMode == Gimic.Type.normal) {
+		if (0 < Manager.Instance.flyingAreaSetting().shotCount && Manager.Instance.flyingAreaSetting().nowCharacterMode == FlyingAreaSetting.CharacterMode.Nomal) {
 			Manager.Instance.soundManager ().PlaySE ("heli_missile");
 			GameObject newBullet = Tools.Instance.createObject (bulletObj,this.transform);
 			// The bullet is created under the button and then moved onto the character body, so it

@@ -10,7 +10,7 @@ public class SkyStarCreate : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		if (Manager.Instance.flyingAreaSetting().dayTime == FlyingAreaSetting.DayTime.NoneSet) {
+		if (Manager.Instance.flyingAreaSetting().dayTime == FlyingAreaSetting.DayTime.Morning) {
 
 		} else if (Manager.Instance.flyingAreaSetting().dayTime == FlyingAreaSetting.DayTime.Afternoon) {
 

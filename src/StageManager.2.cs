@@ -107,8 +107,9 @@ public class StageManager : MonoBehaviour {
         //バナーの有無
         if (stageData.useBunnar && ! UserData.IAP_AdOff)
         {
-            // Ad calls are made only on Android. Other app types never show or hide ads here.
-            if (Manager.Instance.appType == Manager.AppType.Android)
+            // Ad calls are made only in the store build (iOS_Android); Amazon never shows or hides
+            // ads here.
+            if (Manager.Instance.appType == Manager.AppType.iOS_Android)
             {
                 AdMobManager.Instance.ShowBunner();
             }
@@ -117,7 +118,7 @@ public class StageManager : MonoBehaviour {
         {
             // A stage without a banner, or ad removal bought, hides the banner, which clears any
             // banner the previous stage left showing.
-            if (Manager.Instance.appType == Manager.AppType.Android)
+            if (Manager.Instance.appType == Manager.AppType.iOS_Android)
             {
                 AdMobManager.Instance.hideBunner();
             }
@@ -126,7 +127,7 @@ public class StageManager : MonoBehaviour {
         //インタースティシャル処理
         if (stageData.useInter && ! UserData.IAP_AdOff)
         {
-            if (Manager.Instance.appType == Manager.AppType.Android)
+            if (Manager.Instance.appType == Manager.AppType.iOS_Android)
             {
                 showInterstitial();
             }

@@ -13,7 +13,7 @@ public class TaiyouController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		if (Manager.Instance.flyingAreaSetting().dayTime == FlyingAreaSetting.DayTime.NoneSet) {
+		if (Manager.Instance.flyingAreaSetting().dayTime == FlyingAreaSetting.DayTime.Morning) {
 			
 		} else if (Manager.Instance.flyingAreaSetting().dayTime == FlyingAreaSetting.DayTime.Afternoon) {
 			afternoon.SetActive(true);

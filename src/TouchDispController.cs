@@ -58,10 +58,10 @@ public class TouchDispController : MonoBehaviour
             && hightPositionCheck())
         {
             //飛んでいる時のタップの動作
-            if (Manager.Instance.flyingAreaSetting().nowCharacterMode == FlyingAreaSetting.CharacterMode.Wing)
+            if (Manager.Instance.flyingAreaSetting().nowCharacterMode == FlyingAreaSetting.CharacterMode.Nomal)
             {
                 Manager.Instance.soundManager().PlaySE("wing");
-                // Only Wing mode spends a candle per flap. Clow and Heli flap without cost.
+                // Only Nomal mode spends a candle per flap. Clow and Heli flap without cost.
                 Manager.Instance.flyingAreaSetting().nowCandle--;
             }
 			else if(Manager.Instance.flyingAreaSetting().nowCharacterMode == FlyingAreaSetting.CharacterMode.Clow)
@@ -78,7 +78,7 @@ public class TouchDispController : MonoBehaviour
             // (10, 50).
             charRigid.AddForce(Tools.Instance.getVector(Manager.Instance.nowSelectCharacterData.controll * 0.2f, (Manager.Instance.nowSelectCharacterData.controll)), ForceMode.Impulse);
             //翼アニメーションリセット
-            if (Manager.Instance.flyingAreaSetting().nowCharacterMode == FlyingAreaSetting.CharacterMode.Wing)
+            if (Manager.Instance.flyingAreaSetting().nowCharacterMode == FlyingAreaSetting.CharacterMode.Nomal)
             {
                 Manager.Instance.flyingAreaSetting().charStatusController.wingAnimetor.SetBool("NowKakku", false);
             }
@@ -108,9 +108,9 @@ public class TouchDispController : MonoBehaviour
     /// <returns></returns>
     private bool hightPositionCheck()
     {
-        // Height ceilings are Wing 1500, Clow 300 and Heli 500. Any other mode always returns
+        // Height ceilings are Nomal 1500, Clow 300 and Heli 500. Any other mode always returns
         // false.
-        if (Manager.Instance.flyingAreaSetting().nowCharacterMode == FlyingAreaSetting.CharacterMode.Wing)
+        if (Manager.Instance.flyingAreaSetting().nowCharacterMode == FlyingAreaSetting.CharacterMode.Nomal)
         {
             if (Manager.Instance.flyingAreaSetting().characterBody.transform.position.y < 1500f)
             {

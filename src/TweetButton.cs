@@ -9,7 +9,7 @@ public class TweetButton : MonoBehaviour
 
 	void Start ()
 	{
-		if (UserData.shareIncentive != Consts.ShareIncentive.Able) {
+		if (UserData.shareIncentive != Consts.ShareIncentiveStatus.Ready) {
 			Destroy (gameObject.transform.Find ("coin").gameObject);
 		}
 	}
@@ -50,11 +50,11 @@ public class TweetButton : MonoBehaviour
 	void checkAchievement(){
 		// Checked from highest milestone down is not the case here; the first unlocked tier in
 		// this order wins, one popup per call.
-		if(1 < UserData.totalTwitterCount && UserData.loadAchivementStatus("moc.brideto.achiv.twitter") == Consts.AchievementStatus.Unlock){
+		if(1 < UserData.totalTwitterCount && UserData.loadAchivementStatus("moc.brideto.achiv.twitter") == Consts.AchievmentStatusType.Unlock){
 			StageManager.Instance.createAchievementUnlockPopup("moc.brideto.achiv.twitter");
-		} else if(5 < UserData.totalTwitterCount && UserData.loadAchivementStatus("moc.brideto.achiv.twitter5") == Consts.AchievementStatus.Unlock){
+		} else if(5 < UserData.totalTwitterCount && UserData.loadAchivementStatus("moc.brideto.achiv.twitter5") == Consts.AchievmentStatusType.Unlock){
 			StageManager.Instance.createAchievementUnlockPopup("moc.brideto.achiv.twitter5");
-		} else if(20 < UserData.totalTwitterCount && UserData.loadAchivementStatus("moc.brideto.achiv.twitter20") == Consts.AchievementStatus.Unlock){
+		} else if(20 < UserData.totalTwitterCount && UserData.loadAchivementStatus("moc.brideto.achiv.twitter20") == Consts.AchievmentStatusType.Unlock){
 			StageManager.Instance.createAchievementUnlockPopup("moc.brideto.achiv.twitter20");
 		}
 	}

@@ -17,8 +17,7 @@ public class UnlockButton : MonoBehaviour {
 			Manager.Instance.stageManager().createMessagePopup("やったねっ!!", "装備枠が１枠増えました！！\nずーーっとです。おめでとう！！", "わ〜いっ!!");
 			Object.Destroy(popup);
 		} else {
-			// Other app types show nothing.
-			if (Manager.Instance.appType == Manager.AppType.Trial) Manager.Instance.stageManager().createPopup("addCoin");
+			if (Manager.Instance.appType == Manager.AppType.iOS_Android) Manager.Instance.stageManager().createPopup("addCoin");
 			else if(Manager.Instance.appType == Manager.AppType.Amazon) Manager.Instance.stageManager().createMessagePopup("ゴールドないよ", "飛んでゴールドを貯めてね", "あいよ");
 		}
 	}

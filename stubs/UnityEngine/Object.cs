@@ -1,0 +1,552 @@
+// Stand-in of the Unity engine: Object, Component, Behaviour, MonoBehaviour, GameObject.
+// Written for the game's scripts to run without Unity; Unity's behaviour for the members they call.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public class Object
+	{
+		internal bool destroyed;
+		internal bool pendingDestroy;
+		string objectName = "";
+
+		public virtual string name
+		{
+			get { return objectName; }
+			set { objectName = value; }
+		}
+
+		static bool IsNull(Object o)
+		{
+			return ReferenceEquals(o, null) || o.destroyed;
+		}
+
+		public static bool operator ==(Object a, Object b)
+		{
+			bool an = IsNull(a), bn = IsNull(b);
+			if (an || bn) return an && bn;
+			return ReferenceEquals(a, b);
+		}
+
+		public static bool operator !=(Object a, Object b)
+		{
+			return !(a == b);
+		}
+
+		public static implicit operator bool(Object o)
+		{
+			return !IsNull(o);
+		}
+
+		public override bool Equals(object other)
+		{
+			if (other == null) return IsNull(this);
+			return ReferenceEquals(this, other);
+		}
+
+		public override int GetHashCode()
+		{
+			return base.GetHashCode();
+		}
+
+		public override string ToString()
+		{
+			return name + " (" + GetType().FullName + ")";
+		}
+
+		public static void Destroy(Object obj)
+		{
+			Destroy(obj, 0f);
+		}
+
+		public static void Destroy(Object obj, float t)
+		{
+			if (IsNull(obj)) return;
+			Runtime.ScheduleDestroy(obj, t);
+		}
+
+		public static void DestroyImmediate(Object obj)
+		{
+			if (IsNull(obj)) return;
+			Runtime.DestroyNow(obj);
+		}
+
+		public static void DontDestroyOnLoad(Object target)
+		{
+		}
+
+		public static Object Instantiate(Object original)
+		{
+			return Runtime.Clone(original, null, false, null);
+		}
+
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		{
+			return Runtime.Clone(original, null, false, t => { t.position = position; t.rotation = rotation; });
+		}
+
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
+		{
+			return Runtime.Clone(original, parent, true, t => { t.position = position; t.rotation = rotation; });
+		}
+
+		public static Object Instantiate(Object original, Transform parent)
+		{
+			return Runtime.Clone(original, parent, false, null);
+		}
+
+		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
+		{
+			return Runtime.Clone(original, parent, instantiateInWorldSpace, null);
+		}
+
+		public static T Instantiate<T>(T original) where T : Object
+		{
+			return (T)Instantiate((Object)original);
+		}
+
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+		{
+			return (T)Instantiate((Object)original, position, rotation);
+		}
+
+		public static T Instantiate<T>(T original, Transform parent) where T : Object
+		{
+			return (T)Instantiate((Object)original, parent);
+		}
+
+		public static Object FindObjectOfType(Type type)
+		{
+			foreach (GameObject go in Runtime.SceneObjects())
+			{
+				if (!go.activeInHierarchy) continue;
+				Component c = go.GetComponentNoCreate(type);
+				if (c != null) return c;
+			}
+			return null;
+		}
+
+		public static T FindObjectOfType<T>() where T : Object
+		{
+			return (T)FindObjectOfType(typeof(T));
+		}
+
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			List<Object> found = new List<Object>();
+			foreach (GameObject go in Runtime.SceneObjects())
+			{
+				if (!go.activeInHierarchy) continue;
+				found.AddRange(go.components.Where(c => !c.destroyed && type.IsInstanceOfType(c)));
+			}
+			return found.ToArray();
+		}
+	}
+
+	public class Component : Object
+	{
+		internal GameObject owner;
+
+		public GameObject gameObject { get { return owner; } }
+		public Transform transform { get { return owner == null ? null : owner.transform; } }
+
+		public override string name
+		{
+			get { return owner.name; }
+			set { owner.name = value; }
+		}
+
+		public string tag
+		{
+			get { return owner.tag; }
+			set { owner.tag = value; }
+		}
+
+		public bool CompareTag(string tag) { return owner.tag == tag; }
+
+		public T GetComponent<T>() { return owner.GetComponent<T>(); }
+		public Component GetComponent(Type type) { return owner.GetComponent(type); }
+		public Component GetComponent(string type) { return owner.GetComponent(type); }
+		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
+		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
+		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
+
+		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
+		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
+		public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
+		public void BroadcastMessage(string methodName, object value) { owner.BroadcastMessage(methodName, value); }
+	}
+
+	public class Behaviour : Component
+	{
+		internal bool enabledFlag = true;
+
+		public bool enabled
+		{
+			get { return enabledFlag; }
+			set
+			{
+				if (enabledFlag == value) return;
+				enabledFlag = value;
+				Runtime.EnabledChanged(this);
+			}
+		}
+
+		public bool isActiveAndEnabled { get { return enabledFlag && owner != null && owner.activeInHierarchy; } }
+	}
+
+	public enum SendMessageOptions
+	{
+		RequireReceiver,
+		DontRequireReceiver
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool awoken;
+		internal bool started;
+		internal bool onEnableCalled;
+
+		public bool useGUILayout = true;
+
+		public static void print(object message) { Debug.Log(message); }
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			return Runtime.StartCoroutine(this, routine);
+		}
+
+		public void StopCoroutine(Coroutine routine)
+		{
+			if (routine != null) routine.stopped = true;
+		}
+
+		public void StopAllCoroutines()
+		{
+			Runtime.StopCoroutines(this);
+		}
+
+		public void Invoke(string methodName, float time)
+		{
+			StartCoroutine(InvokeLater(methodName, time));
+		}
+
+		IEnumerator InvokeLater(string methodName, float time)
+		{
+			yield return new WaitForSeconds(time);
+			Runtime.CallMethod(this, methodName, null, false);
+		}
+	}
+
+	public sealed class GameObject : Object
+	{
+		internal List<Component> components = new List<Component>();
+		internal Transform transformRef;
+		internal bool activeFlag = true;
+		// 資産(プレハブ)はシーンに入らない: スクリプトは動かず、Find にも見えない
+		internal bool isAsset;
+		// プレースホルダーのプレハブとそのインスタンス: 足りない子とコンポーネントを作って答える
+		internal bool lenient;
+		internal long order;
+
+		public string tag = "Untagged";
+		public int layer;
+
+		public GameObject() : this("New Game Object") { }
+
+		public GameObject(string name) : this(name, false) { }
+
+		public GameObject(string name, params Type[] components) : this(name, false)
+		{
+			foreach (Type t in components) AddComponent(t);
+		}
+
+		internal GameObject(string name, bool asset, bool rect = false)
+		{
+			this.name = name;
+			isAsset = asset;
+			Transform t = rect ? new RectTransform() : new Transform();
+			t.owner = this;
+			transformRef = t;
+			components.Add(t);
+			Runtime.Register(this);
+		}
+
+		public Transform transform { get { return transformRef; } }
+		public GameObject gameObject { get { return this; } }
+
+		public bool activeSelf { get { return activeFlag; } }
+
+		public bool activeInHierarchy
+		{
+			get
+			{
+				if (destroyed || !activeFlag) return false;
+				Transform p = transformRef.parentRef;
+				return p == null || p.gameObject.activeInHierarchy;
+			}
+		}
+
+		internal bool InScene { get { return !isAsset && !destroyed; } }
+
+		public bool CompareTag(string tag) { return this.tag == tag; }
+
+		public void SetActive(bool value)
+		{
+			if (activeFlag == value) return;
+			bool before = activeInHierarchy;
+			activeFlag = value;
+			bool after = activeInHierarchy;
+			if (before != after) Runtime.HierarchyActivationChanged(this, after);
+		}
+
+		public T AddComponent<T>() where T : Component
+		{
+			return (T)AddComponent(typeof(T));
+		}
+
+		public Component AddComponent(Type type)
+		{
+			if (type == typeof(Transform)) return transformRef;
+			if (type == typeof(RectTransform))
+			{
+				if (transformRef is RectTransform) return transformRef;
+				RectTransform rt = new RectTransform();
+				rt.CopyFrom(transformRef);
+				rt.owner = this;
+				int i = components.IndexOf(transformRef);
+				components[i] = rt;
+				transformRef = rt;
+				return rt;
+			}
+			Component c = (Component)Activator.CreateInstance(type, true);
+			c.owner = this;
+			Serialization.ApplyDefaults(c);
+			components.Add(c);
+			Runtime.ComponentAdded(c);
+			return c;
+		}
+
+		internal Component GetComponentNoCreate(Type type)
+		{
+			foreach (Component c in components)
+			{
+				if (!c.destroyed && type.IsInstanceOfType(c)) return c;
+			}
+			return null;
+		}
+
+		public Component GetComponent(Type type)
+		{
+			Component c = GetComponentNoCreate(type);
+			if (c == null && lenient && !destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+			{
+				c = AddComponent(type);
+			}
+			return c;
+		}
+
+		public T GetComponent<T>()
+		{
+			return (T)(object)GetComponent(typeof(T));
+		}
+
+		public Component GetComponent(string type)
+		{
+			foreach (Component c in components)
+			{
+				if (!c.destroyed && c.GetType().Name == type) return c;
+			}
+			return null;
+		}
+
+		public T[] GetComponents<T>()
+		{
+			return components.Where(c => !c.destroyed).OfType<T>().ToArray();
+		}
+
+		public T GetComponentInChildren<T>()
+		{
+			return GetComponentsInChildren<T>().FirstOrDefault();
+		}
+
+		public T[] GetComponentsInChildren<T>()
+		{
+			List<T> found = new List<T>();
+			CollectInChildren(this, found);
+			return found.ToArray();
+		}
+
+		static void CollectInChildren<T>(GameObject go, List<T> found)
+		{
+			if (!go.activeInHierarchy && go.InScene) return;
+			found.AddRange(go.components.Where(c => !c.destroyed).OfType<T>());
+			foreach (Transform child in go.transformRef.children.ToList()) CollectInChildren(child.gameObject, found);
+		}
+
+		public T GetComponentInParent<T>()
+		{
+			for (Transform t = transformRef; t != null; t = t.parentRef)
+			{
+				T c = t.gameObject.components.Where(x => !x.destroyed).OfType<T>().FirstOrDefault();
+				if (c != null) return c;
+			}
+			return default(T);
+		}
+
+		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			bool received = false;
+			if (activeInHierarchy || isAsset)
+			{
+				foreach (Component c in components.ToList())
+				{
+					if (c is MonoBehaviour && !c.destroyed)
+					{
+						received |= Runtime.CallMethod(c, methodName, value, true);
+					}
+				}
+			}
+			if (!received && options == SendMessageOptions.RequireReceiver)
+			{
+				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+			}
+		}
+
+		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null); }
+
+		public void BroadcastMessage(string methodName, object value)
+		{
+			SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+			foreach (Transform child in transformRef.children.ToList())
+			{
+				if (child.gameObject.activeInHierarchy) child.gameObject.BroadcastMessage(methodName, value);
+			}
+		}
+
+		public static GameObject Find(string name)
+		{
+			if (name == null) return null;
+			bool fromRoot = name.StartsWith("/");
+			string[] parts = name.Trim('/').Split('/');
+			foreach (GameObject go in Runtime.SceneObjects())
+			{
+				if (!go.activeInHierarchy || go.name != parts[0]) continue;
+				if (fromRoot && go.transformRef.parentRef != null) continue;
+				Transform t = go.transformRef;
+				for (int i = 1; i < parts.Length && t != null; i++)
+				{
+					t = t.children.FirstOrDefault(c => c.gameObject.name == parts[i] && c.gameObject.activeInHierarchy);
+				}
+				if (t != null) return t.gameObject;
+			}
+			return null;
+		}
+
+		public static GameObject FindWithTag(string tag)
+		{
+			return FindGameObjectsWithTag(tag).FirstOrDefault();
+		}
+
+		public static GameObject FindGameObjectWithTag(string tag)
+		{
+			return FindWithTag(tag);
+		}
+
+		public static GameObject[] FindGameObjectsWithTag(string tag)
+		{
+			return Runtime.SceneObjects().Where(go => go.activeInHierarchy && go.tag == tag).ToArray();
+		}
+	}
+
+	public sealed class Coroutine
+	{
+		internal MonoBehaviour owner;
+		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal object waiting;
+		internal float waitUntil;
+		internal bool stopped;
+		internal bool done;
+	}
+
+	public class YieldInstruction
+	{
+	}
+
+	public sealed class WaitForEndOfFrame : YieldInstruction
+	{
+	}
+
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal float seconds;
+
+		public WaitForSeconds(float seconds)
+		{
+			this.seconds = seconds;
+		}
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class SerializeField : Attribute
+	{
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class HideInInspector : Attribute
+	{
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class MultilineAttribute : Attribute
+	{
+		public MultilineAttribute() { }
+		public MultilineAttribute(int lines) { }
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class TooltipAttribute : Attribute
+	{
+		public TooltipAttribute(string tooltip) { }
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class HeaderAttribute : Attribute
+	{
+		public HeaderAttribute(string header) { }
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class RangeAttribute : Attribute
+	{
+		public RangeAttribute(float min, float max) { }
+	}
+
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public RequireComponent(Type type) { }
+	}
+
+	public enum RuntimeInitializeLoadType
+	{
+		AfterSceneLoad,
+		BeforeSceneLoad
+	}
+
+	[AttributeUsage(AttributeTargets.Method)]
+	public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute
+	{
+		public RuntimeInitializeOnLoadMethodAttribute() { }
+		public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) { }
+	}
+}

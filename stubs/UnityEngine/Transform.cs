@@ -1,0 +1,270 @@
+// Stand-in of the Unity engine: Transform and RectTransform, world values composed through the parents.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum Space
+	{
+		World,
+		Self
+	}
+
+	public class Transform : Component, IEnumerable
+	{
+		internal Transform parentRef;
+		internal List<Transform> children = new List<Transform>();
+		Vector3 localPos = Vector3.zero;
+		Quaternion localRot = Quaternion.identity;
+		Vector3 localScl = Vector3.one;
+
+		internal void CopyFrom(Transform other)
+		{
+			parentRef = other.parentRef;
+			children = other.children;
+			localPos = other.localPos;
+			localRot = other.localRot;
+			localScl = other.localScl;
+			if (parentRef != null)
+			{
+				int i = parentRef.children.IndexOf(other);
+				if (i >= 0) parentRef.children[i] = this;
+			}
+			foreach (Transform c in children) c.parentRef = this;
+		}
+
+		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
+		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
+		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
+
+		public Vector3 localEulerAngles
+		{
+			get { return localRot.eulerAngles; }
+			set { localRot = Quaternion.Euler(value); }
+		}
+
+		public Vector3 position
+		{
+			get { return parentRef == null ? localPos : parentRef.TransformPoint(localPos); }
+			set { localPos = parentRef == null ? value : parentRef.InverseTransformPoint(value); }
+		}
+
+		public Quaternion rotation
+		{
+			get { return parentRef == null ? localRot : parentRef.rotation * localRot; }
+			set { localRot = parentRef == null ? value : Quaternion.Inverse(parentRef.rotation) * value; }
+		}
+
+		public Vector3 eulerAngles
+		{
+			get { return rotation.eulerAngles; }
+			set { rotation = Quaternion.Euler(value); }
+		}
+
+		public Vector3 lossyScale
+		{
+			get { return parentRef == null ? localScl : Vector3.Scale(parentRef.lossyScale, localScl); }
+		}
+
+		public Vector3 right { get { return rotation * Vector3.right; } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
+
+		public Vector3 TransformPoint(Vector3 p)
+		{
+			return position + rotation * Vector3.Scale(lossyScale, p);
+		}
+
+		public Vector3 InverseTransformPoint(Vector3 p)
+		{
+			Vector3 local = Quaternion.Inverse(rotation) * (p - position);
+			Vector3 s = lossyScale;
+			return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
+		}
+
+		public Vector3 TransformDirection(Vector3 direction)
+		{
+			return rotation * direction;
+		}
+
+		public Vector3 TransformDirection(float x, float y, float z)
+		{
+			return TransformDirection(new Vector3(x, y, z));
+		}
+
+		public Transform parent
+		{
+			get { return parentRef; }
+			set { SetParent(value, true); }
+		}
+
+		public Transform root
+		{
+			get { return parentRef == null ? this : parentRef.root; }
+		}
+
+		public void SetParent(Transform p)
+		{
+			SetParent(p, true);
+		}
+
+		public void SetParent(Transform p, bool worldPositionStays)
+		{
+			if (p == parentRef) return;
+			Vector3 wp = position;
+			Quaternion wr = rotation;
+			Vector3 ws = lossyScale;
+			bool before = gameObject.activeInHierarchy;
+			if (parentRef != null) parentRef.children.Remove(this);
+			parentRef = p;
+			if (p != null)
+			{
+				p.children.Add(this);
+				if (p.gameObject.isAsset) Runtime.MarkAsset(gameObject);
+				if (p.gameObject.lenient) Runtime.MarkLenient(gameObject);
+			}
+			if (worldPositionStays)
+			{
+				rotation = wr;
+				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+				localScl = new Vector3(ps.x == 0 ? ws.x : ws.x / ps.x, ps.y == 0 ? ws.y : ws.y / ps.y, ps.z == 0 ? ws.z : ws.z / ps.z);
+				position = wp;
+			}
+			bool after = gameObject.activeInHierarchy;
+			if (before != after) Runtime.HierarchyActivationChanged(gameObject, after);
+		}
+
+		public int childCount { get { return children.Count; } }
+
+		public Transform GetChild(int index)
+		{
+			return children[index];
+		}
+
+		public void SetAsLastSibling()
+		{
+			if (parentRef == null) return;
+			parentRef.children.Remove(this);
+			parentRef.children.Add(this);
+		}
+
+		public void SetAsFirstSibling()
+		{
+			if (parentRef == null) return;
+			parentRef.children.Remove(this);
+			parentRef.children.Insert(0, this);
+		}
+
+		public int GetSiblingIndex()
+		{
+			return parentRef == null ? 0 : parentRef.children.IndexOf(this);
+		}
+
+		public Transform Find(string path)
+		{
+			Transform t = this;
+			foreach (string part in path.Split('/'))
+			{
+				Transform next = t.children.FirstOrDefault(c => !c.destroyed && c.gameObject.name == part);
+				if (next == null)
+				{
+					if (!t.gameObject.lenient) return null;
+					GameObject blank = new GameObject(part, t.gameObject.isAsset, true);
+					blank.transform.SetParent(t, false);
+					next = blank.transform;
+				}
+				t = next;
+			}
+			return t;
+		}
+
+		public Transform FindChild(string path)
+		{
+			return Find(path);
+		}
+
+		public bool IsChildOf(Transform p)
+		{
+			for (Transform t = this; t != null; t = t.parentRef)
+			{
+				if (t == p) return true;
+			}
+			return false;
+		}
+
+		public void Translate(Vector3 translation)
+		{
+			Translate(translation, Space.Self);
+		}
+
+		public void Translate(Vector3 translation, Space relativeTo)
+		{
+			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+		}
+
+		public void Translate(float x, float y, float z)
+		{
+			Translate(new Vector3(x, y, z));
+		}
+
+		public void Rotate(Vector3 eulers)
+		{
+			Rotate(eulers, Space.Self);
+		}
+
+		public void Rotate(Vector3 eulers, Space relativeTo)
+		{
+			Quaternion q = Quaternion.Euler(eulers);
+			if (relativeTo == Space.Self) localRot = localRot * q;
+			else rotation = q * rotation;
+		}
+
+		public void Rotate(float x, float y, float z)
+		{
+			Rotate(new Vector3(x, y, z));
+		}
+
+		public void LookAt(Vector3 worldPosition)
+		{
+			Vector3 d = worldPosition - position;
+			if (d.sqrMagnitude > 0) rotation = Quaternion.LookRotation(d);
+		}
+
+		public void LookAt(Transform target)
+		{
+			LookAt(target.position);
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return children.ToList().GetEnumerator();
+		}
+	}
+
+	public sealed class RectTransform : Transform
+	{
+		public Vector2 anchorMin = Vector2.zero;
+		public Vector2 anchorMax = Vector2.one;
+		public Vector2 pivot = new Vector2(0.5f, 0.5f);
+		public Vector2 offsetMin = Vector2.zero;
+		public Vector2 offsetMax = Vector2.zero;
+
+		public Vector2 anchoredPosition
+		{
+			get { return new Vector2(localPosition.x, localPosition.y); }
+			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+		}
+
+		public Vector2 sizeDelta
+		{
+			get { return offsetMax - offsetMin; }
+			set
+			{
+				Vector2 center = (offsetMax + offsetMin) * 0.5f;
+				offsetMin = center - value * 0.5f;
+				offsetMax = center + value * 0.5f;
+			}
+		}
+	}
+}
