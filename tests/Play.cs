@@ -1,4 +1,5 @@
 // Test helpers: boot the game as the host does, step frames, find what the game built.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -32,10 +33,21 @@ public static class Play
 		return Manager.Instance.GetComponents<AudioSource>().First(a => a.loop);
 	}
 
-	// 最後に鳴った SE の名前
-	public static string LastSE()
+	// 起動から鳴った SE の名前(古い順)
+	public static List<string> SEs()
 	{
-		AudioClip clip = Manager.Instance.GetComponents<AudioSource>().First(a => !a.loop).lastOneShot;
-		return clip == null ? null : clip.name;
+		return Manager.Instance.GetComponents<AudioSource>().First(a => !a.loop).oneShots.Select(c => c.name).ToList();
+	}
+
+	// Resources/Stage/<name> のプレースホルダーのプレハブ: テストはここに本物のプレハブが持つものを足す
+	public static GameObject Prefab(string name)
+	{
+		return Resources.Load<GameObject>("Stage/" + name);
+	}
+
+	// デバッグ用の道具は TestMode でだけ残る
+	public static void TestMode()
+	{
+		Manager.Instance.appMode = Manager.Mode.TestMode;
 	}
 }
