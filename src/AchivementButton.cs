@@ -73,9 +73,6 @@ public class AchivementButton : MonoBehaviour {
 
 			//サウンド
 			SoundManager.Instance.PlaySE("achievement_click");
-			// The room objects are rechecked here, before the status is saved, so a newly
-			// collected achievement's object does not appear yet.
-			GameObject.Find ("HomeObject").GetComponent <AchievementRoomObj>().achievementObjCheck();
 			AchievementTable.Row clearRow = CSVManager.Instance.achievement.Find_achievement_code(achivementCode);
 			if (clearRow.item == 1.ToString()) {
 				// reward must parse as an integer for every item code, or int.Parse throws before
@@ -90,6 +87,7 @@ public class AchivementButton : MonoBehaviour {
 			}
 
 			UserData.saveAchivementStatus(achivementCode, Consts.AchievmentStatusType.Unlock);
+			GameObject.Find ("HomeObject").GetComponent <AchievementRoomObj>().achievementObjCheck();
 			achievementFlg = Consts.AchievmentStatusType.Unlock;
 			dispSetting();
 		}

@@ -312,8 +312,8 @@ public class CharacterStatusController : MonoBehaviour
 
 				rotateDown = ( Math.Abs(transform.localEulerAngles.z - 360) / 90 ) * rotateDownPower*Time.deltaTime/10;
 			}
-		    // With the candle exactly at zero, the downward pull is multiplied by 15.
-		    if(Manager.Instance.flyingAreaSetting().nowCandle == 0)
+		    // With the candle at or below zero, the downward pull is multiplied by 15.
+		    if(Manager.Instance.flyingAreaSetting().nowCandle <= 0)
 			{
 				rotateDown*=15;
 			}

@@ -28,6 +28,7 @@ public class ClipBoradDispController : MonoBehaviour
 			
 				//キャラクターデーターの値をセットする
 				List<CharacterData> characterList = Manager.Instance.CharacterDataSetting ().characterDatas;
+				fingerSetting(characterList.Count);
 				//選択したボールのIDからボールデーターを取得
 				CharacterData charData = characterList.First (bean => bean.id == this.selectCharacter);
 		

@@ -167,13 +167,15 @@ public class EquipmentDispController : MonoBehaviour
             //アチーブメントのチェック
             unlockAchievementCheck();
 
-            // The head object is only switched on here and never switched off when nothing is
-            // equipped.
             if (itemIdHead == (int)DataBaseMng.ShopitemID.ZUKIN)
             {
                 //見た目調整済み
                 useChar.transform.Find("body/face/takekupota").gameObject.SetActive(true);
             }
+        }
+        else
+        {
+            useChar.transform.Find("body/face/takekupota").gameObject.SetActive(false);
         }
 
     }

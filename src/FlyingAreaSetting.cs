@@ -335,7 +335,7 @@ public class FlyingAreaSetting : MonoBehaviour {
 					if (newRecoardDistance || newRecoardHeight) {
 						UserData.saveCharacterUserData (charData);
 					}
-					float coinBonus = UserData.loadEquipmentItemParam (Consts.ParamCategory.CoinBonus ) / 100;
+					float coinBonus = UserData.loadEquipmentItemParam (Consts.ParamCategory.CoinBonus ) / 100f;
 					if (coinBonus == 0.0f) {
 						coinBonus = 1.0f;
 					}

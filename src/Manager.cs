@@ -120,6 +120,7 @@ public class Manager : MonoBehaviour {
 			UserData.selectCharNo = 1;
 			UserData.mailNo = 1;
 		}
+		AchievementManager.Instance.LoadAchievementsData();
 	}
 
 	float timeleft ;
@@ -170,6 +171,7 @@ public class Manager : MonoBehaviour {
 	void OnPlayerConnected() {
 		Debug.Log ("Player Connected");
 		GooglePlayConnection.ActionPlayerConnected -= OnPlayerConnected;
+		AchievementManager.Instance.GameServiceLoad();
 		
 		Debug.Log( SA_Singleton<GooglePlayManager>.Instance.player.name + "(" + SA_Singleton<GooglePlayManager>.Instance.currentAccount + ")");
 		

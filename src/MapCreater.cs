@@ -505,8 +505,7 @@ public class MapCreater : MonoBehaviour
 	}
 
 	void createCloudObj(float posionX,float posionY,float posionZ,GameObject mapParentObj ){
-		// With the int Random.Range the last entry of cloudObjList is never picked.
-		GameObject newCloud=Tools.Instance.createObject (cloudObjList[UnityEngine.Random.Range(0 ,cloudObjList.Length-1)], mapParentObj.transform);
+		GameObject newCloud=Tools.Instance.createObject (cloudObjList[UnityEngine.Random.Range(0 ,cloudObjList.Length)], mapParentObj.transform);
 		newCloud.transform.localPosition = Tools.Instance.getVector (posionX,posionY, posionZ);
 		newCloud.transform.localScale = Tools.Instance.getVector (UnityEngine.Random.Range (3f, 15f),UnityEngine.Random.Range (3f, 15f), UnityEngine.Random.Range(3f, 5f));
 		newCloud.transform.localEulerAngles = Tools.Instance.getVector (0, 90 * UnityEngine.Random.Range(0, 4), 0);

@@ -18,6 +18,7 @@ public class StartTests
 		Assert.True(Play.Bgm().isPlaying);
 		Assert.True(CSVManager.Instance.information.IsLoaded());
 		Assert.Contains("Player Connected", Driver.Log);
+		Assert.Contains("AdMob: banner ca-app-pub-3940256099942544/6300978111 shown", Driver.Log);
 		Assert.Empty(Driver.Errors);
 
 		UserData.BGMvolume = 0.3f;

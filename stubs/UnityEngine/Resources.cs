@@ -105,6 +105,8 @@ namespace UnityEngine
 			Object found;
 			if (cache.TryGetValue(key, out found) && found) return found;
 			found = LoadFile(path, kind);
+			// 型なしの Load もプレハブは Load<GameObject> と同じもの
+			if (found == null && kind == typeof(Object)) return Load(path, typeof(GameObject));
 			if (found == null) found = Placeholder(path, kind);
 			if (found != null) cache[key] = found;
 			return found;

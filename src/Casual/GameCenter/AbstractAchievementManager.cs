@@ -181,6 +181,7 @@ namespace Casual.GameCenter
 			// Local data is deleted even when requests are not allowed; only the service reset is
 			// skipped.
 			DeleteReleaseAchievementList();
+			releaseAchievementList.Clear();
 			if(!GameCenterServiceManager.Instance.CanRequest) return;
 			GooglePlayManager.instance.ResetAllAchievements();
 		}
