@@ -1,6 +1,6 @@
 // Stand-in of the Android native plug-in's Google Play billing (AndroidInAppPurchaseManager, BillingResult,
 // GoogleProductTemplate) as the game's scripts call it. Written from those callers. It answers unpaid:
-// nothing is owned and a purchase fails; only a test's own call, MarkOwnedForTest, marks a product owned.
+// nothing is owned and a purchase is not paid.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,7 +9,6 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 {
 	Action<BillingResult> billingSetupFinished;
 	Action<BillingResult> retrieveProducsFinished;
-	Action<BillingResult> productPurchased;
 	BillingInventory ownInventory = new BillingInventory();
 
 	public static event Action<BillingResult> ActionBillingSetupFinished
@@ -22,12 +21,6 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	{
 		add { Instance.retrieveProducsFinished += value; }
 		remove { if (Live != null) Live.retrieveProducsFinished -= value; }
-	}
-
-	public static event Action<BillingResult> ActionProductPurchased
-	{
-		add { Instance.productPurchased += value; }
-		remove { if (Live != null) Live.productPurchased -= value; }
 	}
 
 	public BillingInventory Inventory
@@ -52,31 +45,12 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	public void Purchase(string sku)
 	{
 		Debug.Log("AndroidInAppPurchaseManager: purchase of " + sku + " not paid");
-		if (productPurchased != null)
-		{
-			productPurchased(new BillingResult(false, 1, "not paid", new BillingPurchase(sku)));
-		}
-	}
-
-	// For tests only: the one way to make a product owned.
-	public void MarkOwnedForTest(string sku)
-	{
-		ownInventory.Own(sku);
-		Debug.Log("AndroidInAppPurchaseManager: " + sku + " marked owned by a test");
 	}
 }
 
 public class BillingInventory
 {
 	public List<GoogleProductTemplate> Products { get; private set; } = new List<GoogleProductTemplate>();
-
-	internal void Own(string sku)
-	{
-		if (GetProductDetails(sku) == null)
-		{
-			Products.Add(new GoogleProductTemplate(sku));
-		}
-	}
 
 	public bool IsProductPurchased(string sku)
 	{
@@ -94,23 +68,11 @@ public class GoogleProductTemplate
 	public string SKU { get; private set; }
 	public string Title { get; private set; }
 	public string LocalizedPrice { get; private set; }
-
-	public GoogleProductTemplate(string sku)
-	{
-		SKU = sku;
-		Title = sku;
-		LocalizedPrice = "";
-	}
 }
 
 public class BillingPurchase
 {
 	public string SKU { get; private set; }
-
-	public BillingPurchase(string sku)
-	{
-		SKU = sku;
-	}
 }
 
 public class BillingResult

@@ -8,18 +8,13 @@ namespace UnityEngine
 	public enum ForceMode
 	{
 		Force = 0,
-		Impulse = 1,
-		VelocityChange = 2,
-		Acceleration = 5
+		Impulse = 1
 	}
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public bool useGravity = true;
-		public bool isKinematic;
-		public float mass = 1f;
 
 		public Vector3 position
 		{
@@ -27,40 +22,18 @@ namespace UnityEngine
 			set { transform.position = value; }
 		}
 
-		// 力はその場で速度に入る: Force と Acceleration はこのフレームの deltaTime 分
+		// 力はその場で速度に入る(質量 1): Force はこのフレームの deltaTime 分
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			switch (mode)
-			{
-				case ForceMode.Force: velocity += force / mass * Time.deltaTime; break;
-				case ForceMode.Acceleration: velocity += force * Time.deltaTime; break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				default: velocity += force; break;
-			}
-		}
-
-		public void AddForce(Vector3 force)
-		{
-			AddForce(force, ForceMode.Force);
+			velocity += mode == ForceMode.Force ? force * Time.deltaTime : force;
 		}
 	}
 
 	public class Collider : Component
 	{
-		public bool isTrigger;
-		public bool enabled = true;
-		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 	}
 
 	public class BoxCollider : Collider
-	{
-	}
-
-	public class SphereCollider : Collider
-	{
-	}
-
-	public class CapsuleCollider : Collider
 	{
 	}
 
@@ -77,9 +50,6 @@ namespace UnityEngine
 		}
 
 		public GameObject gameObject { get { return other; } }
-		public Transform transform { get { return other.transform; } }
-		public Collider collider { get { return (Collider)other.GetComponentNoCreate(typeof(Collider)); } }
-		public Rigidbody rigidbody { get { return (Rigidbody)other.GetComponentNoCreate(typeof(Rigidbody)); } }
 		public Vector3 relativeVelocity { get { return velocity; } }
 	}
 
@@ -102,11 +72,8 @@ namespace UnityEngine
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool b && b; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float f ? f : 0f; }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int i ? i : 0; }
 		// トリガーは消費されるまで true の bool として残る
 		public void SetTrigger(string name) { parameters[name] = true; }
-		public void ResetTrigger(string name) { parameters[name] = false; }
 	}
 
 	public class AudioSource : Behaviour
@@ -114,7 +81,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
-		public bool mute;
 		bool playing;
 		bool paused;
 		// 一度だけ鳴らした音: 最後のものと、これまでの全部
@@ -171,22 +137,10 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public Color backgroundColor;
-		public float fieldOfView = 60f;
-
-		public static Camera main
-		{
-			get
-			{
-				GameObject go = GameObject.FindWithTag("MainCamera");
-				return go == null ? null : go.GetComponent<Camera>();
-			}
-		}
 	}
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public int sortingOrder;
 		Material own;
 
@@ -214,11 +168,5 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float emissionRate = 10f;
-		bool playing = true;
-
-		public bool isPlaying { get { return playing; } }
-
-		public void Play() { playing = true; }
-		public void Stop() { playing = false; }
 	}
 }

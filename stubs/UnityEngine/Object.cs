@@ -89,34 +89,9 @@ namespace UnityEngine
 			return Runtime.Clone(original, null, false, t => { t.position = position; t.rotation = rotation; });
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			return Runtime.Clone(original, parent, true, t => { t.position = position; t.rotation = rotation; });
-		}
-
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Runtime.Clone(original, parent, false, null);
-		}
-
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-		{
-			return Runtime.Clone(original, parent, instantiateInWorldSpace, null);
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Instantiate((Object)original);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)Instantiate((Object)original, parent);
 		}
 
 		public static Object FindObjectOfType(Type type)
@@ -130,21 +105,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
-		}
-
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			List<Object> found = new List<Object>();
-			foreach (GameObject go in Runtime.SceneObjects())
-			{
-				if (!go.activeInHierarchy) continue;
-				found.AddRange(go.components.Where(c => !c.destroyed && type.IsInstanceOfType(c)));
-			}
-			return found.ToArray();
-		}
 	}
 
 	public class Component : Object
@@ -166,21 +126,14 @@ namespace UnityEngine
 			set { owner.tag = value; }
 		}
 
-		public bool CompareTag(string tag) { return owner.tag == tag; }
-
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public Component GetComponent(string type) { return owner.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
-		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object value) { owner.BroadcastMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -197,8 +150,6 @@ namespace UnityEngine
 				Runtime.EnabledChanged(this);
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return enabledFlag && owner != null && owner.activeInHierarchy; } }
 	}
 
 	public enum SendMessageOptions
@@ -213,34 +164,9 @@ namespace UnityEngine
 		internal bool started;
 		internal bool onEnableCalled;
 
-		public bool useGUILayout = true;
-
-		public static void print(object message) { Debug.Log(message); }
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			return Runtime.StartCoroutine(this, routine);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null) routine.stopped = true;
-		}
-
-		public void StopAllCoroutines()
-		{
-			Runtime.StopCoroutines(this);
-		}
-
-		public void Invoke(string methodName, float time)
-		{
-			StartCoroutine(InvokeLater(methodName, time));
-		}
-
-		IEnumerator InvokeLater(string methodName, float time)
-		{
-			yield return new WaitForSeconds(time);
-			Runtime.CallMethod(this, methodName, null, false);
 		}
 	}
 
@@ -294,8 +220,6 @@ namespace UnityEngine
 		}
 
 		internal bool InScene { get { return !isAsset && !destroyed; } }
-
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public void SetActive(bool value)
 		{
@@ -357,15 +281,6 @@ namespace UnityEngine
 			return (T)(object)GetComponent(typeof(T));
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-			{
-				if (!c.destroyed && c.GetType().Name == type) return c;
-			}
-			return null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			return components.Where(c => !c.destroyed).OfType<T>().ToArray();
@@ -390,16 +305,6 @@ namespace UnityEngine
 			foreach (Transform child in go.transformRef.children.ToList()) CollectInChildren(child.gameObject, found);
 		}
 
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transformRef; t != null; t = t.parentRef)
-			{
-				T c = t.gameObject.components.Where(x => !x.destroyed).OfType<T>().FirstOrDefault();
-				if (c != null) return c;
-			}
-			return default(T);
-		}
-
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 
@@ -422,17 +327,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null); }
-
-		public void BroadcastMessage(string methodName, object value)
-		{
-			SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in transformRef.children.ToList())
-			{
-				if (child.gameObject.activeInHierarchy) child.gameObject.BroadcastMessage(methodName, value);
-			}
-		}
-
 		public static GameObject Find(string name)
 		{
 			if (name == null) return null;
@@ -452,16 +346,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectsWithTag(tag).FirstOrDefault();
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			return FindWithTag(tag);
-		}
-
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return Runtime.SceneObjects().Where(go => go.activeInHierarchy && go.tag == tag).ToArray();
@@ -473,8 +357,6 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waiting;
-		internal float waitUntil;
-		internal bool stopped;
 		internal bool done;
 	}
 
@@ -484,16 +366,6 @@ namespace UnityEngine
 
 	public sealed class WaitForEndOfFrame : YieldInstruction
 	{
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction
-	{
-		internal float seconds;
-
-		public WaitForSeconds(float seconds)
-		{
-			this.seconds = seconds;
-		}
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
@@ -509,44 +381,10 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class MultilineAttribute : Attribute
 	{
-		public MultilineAttribute() { }
-		public MultilineAttribute(int lines) { }
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class TooltipAttribute : Attribute
-	{
-		public TooltipAttribute(string tooltip) { }
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HeaderAttribute : Attribute
-	{
-		public HeaderAttribute(string header) { }
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class RangeAttribute : Attribute
-	{
-		public RangeAttribute(float min, float max) { }
-	}
-
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute
-	{
-		public RequireComponent(Type type) { }
-	}
-
-	public enum RuntimeInitializeLoadType
-	{
-		AfterSceneLoad,
-		BeforeSceneLoad
 	}
 
 	[AttributeUsage(AttributeTargets.Method)]
 	public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute
 	{
-		public RuntimeInitializeOnLoadMethodAttribute() { }
-		public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) { }
 	}
 }

@@ -12,15 +12,12 @@ namespace UnityEngine
 	{
 		string content;
 
-		public TextAsset() : this("") { }
-
 		public TextAsset(string text)
 		{
 			content = text;
 		}
 
 		public string text { get { return content; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(content); } }
 	}
 
 	public class Texture : Object
@@ -31,15 +28,14 @@ namespace UnityEngine
 
 	public enum TextureFormat
 	{
-		RGB24 = 3,
-		RGBA32 = 4
+		RGB24 = 3
 	}
 
 	public class Texture2D : Texture
 	{
 		public TextureFormat format;
 
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
+		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGB24, false) { }
 
 		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
 		{
@@ -60,7 +56,6 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture;
 	}
 
 	public class AudioClip : Object
@@ -69,7 +64,6 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Color color = Color.white;
 		public Texture mainTexture;
 	}
 
@@ -150,7 +144,6 @@ namespace UnityEngine
 				if (kind != typeof(Sprite)) return tex;
 				Sprite sprite = new Sprite();
 				sprite.name = name;
-				sprite.texture = tex;
 				return sprite;
 			}
 			return null;

@@ -209,7 +209,7 @@ namespace UnityEngine
 			{
 				if (!go.activeInHierarchy) continue;
 				Rigidbody rb = (Rigidbody)go.GetComponentNoCreate(typeof(Rigidbody));
-				if (rb == null || rb.isKinematic) continue;
+				if (rb == null) continue;
 				if (rb.useGravity) rb.velocity += gravity * dt;
 				go.transform.position += rb.velocity * dt;
 			}
@@ -227,24 +227,18 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner)
-		{
-			foreach (Coroutine co in coroutines.Where(c => c.owner == owner)) co.stopped = true;
-		}
-
 		static void StepCoroutines(bool endOfFrame)
 		{
 			foreach (Coroutine co in coroutines.ToList())
 			{
-				if (co.stopped || co.done || co.owner.destroyed || !co.owner.gameObject.activeInHierarchy)
+				if (co.done || co.owner.destroyed || !co.owner.gameObject.activeInHierarchy)
 				{
 					coroutines.Remove(co);
 					continue;
 				}
 				bool atEnd = co.waiting is WaitForEndOfFrame;
 				if (atEnd != endOfFrame) continue;
-				if (co.waiting is WaitForSeconds && Time.time < co.waitUntil) continue;
-				if (co.waiting is Coroutine inner && !inner.done && !inner.stopped) continue;
+				if (co.waiting is Coroutine inner && !inner.done) continue;
 				Advance(co);
 				if (co.done) coroutines.Remove(co);
 			}
@@ -278,7 +272,6 @@ namespace UnityEngine
 					continue;
 				}
 				co.waiting = y;
-				if (y is WaitForSeconds w) co.waitUntil = Time.time + w.seconds;
 				return;
 			}
 			co.done = true;
@@ -390,9 +383,6 @@ namespace UnityEngine
 			if (source.transformRef is RectTransform srt)
 			{
 				RectTransform crt = (RectTransform)copy.transformRef;
-				crt.anchorMin = srt.anchorMin;
-				crt.anchorMax = srt.anchorMax;
-				crt.pivot = srt.pivot;
 				crt.offsetMin = srt.offsetMin;
 				crt.offsetMax = srt.offsetMax;
 			}

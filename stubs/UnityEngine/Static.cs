@@ -27,17 +27,8 @@ namespace UnityEngine
 		}
 
 		public static void Log(object message) { Write(LogType.Log, message); }
-		public static void Log(object message, Object context) { Write(LogType.Log, message); }
-		public static void LogWarning(object message) { Write(LogType.Warning, message); }
 		public static void LogError(object message) { Write(LogType.Error, message); }
-		public static void LogError(object message, Object context) { Write(LogType.Error, message); }
 		public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
-	}
-
-	public enum RuntimePlatform
-	{
-		Android = 11,
-		IPhonePlayer = 8
 	}
 
 	public static class Application
@@ -57,8 +48,6 @@ namespace UnityEngine
 			logMessageReceived = null;
 		}
 
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-
 		public static string persistentDataPath
 		{
 			get { return Path.Combine(Path.GetDirectoryName(typeof(Application).Assembly.Location), "persistent"); }
@@ -76,16 +65,13 @@ namespace UnityEngine
 
 		public static float timeScale = 1f;
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get { return frame; } }
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 
 		internal static void Advance()
 		{
 			deltaTime = frame * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += frame;
 			frameCount++;
 		}
 
@@ -94,7 +80,6 @@ namespace UnityEngine
 			timeScale = 1f;
 			deltaTime = 0f;
 			time = 0f;
-			realtimeSinceStartup = 0f;
 			frameCount = 0;
 		}
 	}
@@ -118,8 +103,6 @@ namespace UnityEngine
 		{
 			return min + (float)rng.NextDouble() * (max - min);
 		}
-
-		public static float value { get { return (float)rng.NextDouble(); } }
 	}
 
 	public static class Screen
@@ -132,17 +115,14 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetButton(string buttonName) { return false; }
 		public static float GetAxis(string axisName) { return 0f; }
 	}
 
 	public static class RenderSettings
 	{
-		public static Color fogColor = Color.gray;
+		public static Color fogColor;
 		public static float fogStartDistance;
-		public static float fogEndDistance = 300f;
-		public static bool fog;
 	}
 
 	public static class PlayerPrefs

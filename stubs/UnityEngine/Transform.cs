@@ -5,12 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum Space
-	{
-		World,
-		Self
-	}
-
 	public class Transform : Component, IEnumerable
 	{
 		internal Transform parentRef;
@@ -67,10 +61,6 @@ namespace UnityEngine
 			get { return parentRef == null ? localScl : Vector3.Scale(parentRef.lossyScale, localScl); }
 		}
 
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			return position + rotation * Vector3.Scale(lossyScale, p);
@@ -88,20 +78,10 @@ namespace UnityEngine
 			return rotation * direction;
 		}
 
-		public Vector3 TransformDirection(float x, float y, float z)
-		{
-			return TransformDirection(new Vector3(x, y, z));
-		}
-
 		public Transform parent
 		{
 			get { return parentRef; }
 			set { SetParent(value, true); }
-		}
-
-		public Transform root
-		{
-			get { return parentRef == null ? this : parentRef.root; }
 		}
 
 		public void SetParent(Transform p)
@@ -142,25 +122,6 @@ namespace UnityEngine
 			return children[index];
 		}
 
-		public void SetAsLastSibling()
-		{
-			if (parentRef == null) return;
-			parentRef.children.Remove(this);
-			parentRef.children.Add(this);
-		}
-
-		public void SetAsFirstSibling()
-		{
-			if (parentRef == null) return;
-			parentRef.children.Remove(this);
-			parentRef.children.Insert(0, this);
-		}
-
-		public int GetSiblingIndex()
-		{
-			return parentRef == null ? 0 : parentRef.children.IndexOf(this);
-		}
-
 		public Transform Find(string path)
 		{
 			Transform t = this;
@@ -179,61 +140,9 @@ namespace UnityEngine
 			return t;
 		}
 
-		public Transform FindChild(string path)
-		{
-			return Find(path);
-		}
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t.parentRef)
-			{
-				if (t == p) return true;
-			}
-			return false;
-		}
-
-		public void Translate(Vector3 translation)
-		{
-			Translate(translation, Space.Self);
-		}
-
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-		}
-
-		public void Translate(float x, float y, float z)
-		{
-			Translate(new Vector3(x, y, z));
-		}
-
 		public void Rotate(Vector3 eulers)
 		{
-			Rotate(eulers, Space.Self);
-		}
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self) localRot = localRot * q;
-			else rotation = q * rotation;
-		}
-
-		public void Rotate(float x, float y, float z)
-		{
-			Rotate(new Vector3(x, y, z));
-		}
-
-		public void LookAt(Vector3 worldPosition)
-		{
-			Vector3 d = worldPosition - position;
-			if (d.sqrMagnitude > 0) rotation = Quaternion.LookRotation(d);
-		}
-
-		public void LookAt(Transform target)
-		{
-			LookAt(target.position);
+			localRot = localRot * Quaternion.Euler(eulers);
 		}
 
 		public IEnumerator GetEnumerator()
@@ -244,27 +153,7 @@ namespace UnityEngine
 
 	public sealed class RectTransform : Transform
 	{
-		public Vector2 anchorMin = Vector2.zero;
-		public Vector2 anchorMax = Vector2.one;
-		public Vector2 pivot = new Vector2(0.5f, 0.5f);
 		public Vector2 offsetMin = Vector2.zero;
 		public Vector2 offsetMax = Vector2.zero;
-
-		public Vector2 anchoredPosition
-		{
-			get { return new Vector2(localPosition.x, localPosition.y); }
-			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-		}
-
-		public Vector2 sizeDelta
-		{
-			get { return offsetMax - offsetMin; }
-			set
-			{
-				Vector2 center = (offsetMax + offsetMin) * 0.5f;
-				offsetMin = center - value * 0.5f;
-				offsetMax = center + value * 0.5f;
-			}
-		}
 	}
 }

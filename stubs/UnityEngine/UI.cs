@@ -23,7 +23,6 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public string text = "";
-		public int fontSize = 14;
 	}
 
 	public class Image : Graphic
@@ -45,12 +44,8 @@ namespace UnityEngine.UI
 
 	public class Selectable : UIBehaviour
 	{
-		public bool interactable = true;
-		internal bool pressed;
-
-		public virtual void OnPointerDown(PointerEventData eventData) { pressed = true; }
-		public virtual void OnPointerUp(PointerEventData eventData) { pressed = false; }
-		public virtual void OnPointerEnter(PointerEventData eventData) { }
+		public virtual void OnPointerDown(PointerEventData eventData) { }
+		public virtual void OnPointerUp(PointerEventData eventData) { }
 		public virtual void OnPointerExit(PointerEventData eventData) { }
 	}
 
@@ -60,15 +55,7 @@ namespace UnityEngine.UI
 
 	public class Slider : Selectable
 	{
-		public float minValue;
-		public float maxValue = 1f;
-		float current;
-
-		public float value
-		{
-			get { return current; }
-			set { current = Mathf.Clamp(value, minValue, maxValue); }
-		}
+		public float value;
 	}
 
 	public class InputField : Selectable
