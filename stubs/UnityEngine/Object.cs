@@ -188,7 +188,7 @@ namespace UnityEngine
 
 		public GameObject(string name) : this(name, false) { }
 
-		public GameObject(string name, params Type[] components) : this(name, false)
+		public GameObject(string name, params Type[] components) : this(name, false, Array.IndexOf(components, typeof(RectTransform)) >= 0)
 		{
 			foreach (Type t in components) AddComponent(t);
 		}
@@ -237,18 +237,8 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
-			if (type == typeof(Transform)) return transformRef;
-			if (type == typeof(RectTransform))
-			{
-				if (transformRef is RectTransform) return transformRef;
-				RectTransform rt = new RectTransform();
-				rt.CopyFrom(transformRef);
-				rt.owner = this;
-				int i = components.IndexOf(transformRef);
-				components[i] = rt;
-				transformRef = rt;
-				return rt;
-			}
+			// Transform は作る時に決まる(RectTransform はコンストラクタで頼む)
+			if (typeof(Transform).IsAssignableFrom(type)) return transformRef;
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.owner = this;
 			Serialization.ApplyDefaults(c);
@@ -317,7 +307,7 @@ namespace UnityEngine
 				{
 					if (c is MonoBehaviour && !c.destroyed)
 					{
-						received |= Runtime.CallMethod(c, methodName, value, true);
+						received |= Runtime.CallMethod(c, methodName, value);
 					}
 				}
 			}

@@ -94,7 +94,7 @@ namespace UnityEngine
 
 		public static Object Load(string path, Type systemTypeInstance)
 		{
-			Type kind = Kind(systemTypeInstance);
+			Type kind = systemTypeInstance;
 			string key = kind.Name + ":" + path;
 			Object found;
 			if (cache.TryGetValue(key, out found) && found) return found;
@@ -112,13 +112,6 @@ namespace UnityEngine
 			if (!Directory.Exists(dir)) return new T[0];
 			return Directory.GetFiles(dir).Select(f => Path.GetFileNameWithoutExtension(f)).Distinct()
 				.Select(n => Load(path.TrimEnd('/') + "/" + n, typeof(T))).OfType<T>().ToArray();
-		}
-
-		static Type Kind(Type requested)
-		{
-			if (requested == typeof(Object)) return typeof(Object);
-			if (typeof(Component).IsAssignableFrom(requested)) return typeof(GameObject);
-			return requested;
 		}
 
 		static Object LoadFile(string path, Type kind)
@@ -153,7 +146,7 @@ namespace UnityEngine
 		{
 			string name = path.Split('/').Last();
 			Object asset;
-			if (kind == typeof(Object) || kind == typeof(GameObject))
+			if (kind == typeof(GameObject))
 			{
 				GameObject prefab = new GameObject(name, true, true);
 				prefab.lenient = true;

@@ -84,12 +84,12 @@ namespace UnityEngine
 			if (!mb.awoken)
 			{
 				mb.awoken = true;
-				CallMethod(mb, "Awake", null, false);
+				CallMethod(mb, "Awake", null);
 			}
 			if (mb.enabledFlag && !mb.onEnableCalled && Live(mb))
 			{
 				mb.onEnableCalled = true;
-				CallMethod(mb, "OnEnable", null, false);
+				CallMethod(mb, "OnEnable", null);
 			}
 		}
 
@@ -98,7 +98,7 @@ namespace UnityEngine
 			if (mb.onEnableCalled)
 			{
 				mb.onEnableCalled = false;
-				CallMethod(mb, "OnDisable", null, false);
+				CallMethod(mb, "OnDisable", null);
 			}
 		}
 
@@ -123,7 +123,7 @@ namespace UnityEngine
 			if (mb.enabledFlag) Wake(mb); else Sleep(mb);
 		}
 
-		internal static bool CallMethod(object target, string methodName, object value, bool message)
+		internal static bool CallMethod(object target, string methodName, object value)
 		{
 			MethodInfo best = null;
 			object[] bestArgs = null;
@@ -171,15 +171,11 @@ namespace UnityEngine
 			RunStarts();
 			foreach (MonoBehaviour mb in scripts.ToList())
 			{
-				if (mb.started && mb.enabledFlag && Live(mb)) CallMethod(mb, "Update", null, false);
+				if (mb.started && mb.enabledFlag && Live(mb)) CallMethod(mb, "Update", null);
 			}
 			RunStarts();
 			StepCoroutines(false);
 			StepPhysics();
-			foreach (MonoBehaviour mb in scripts.ToList())
-			{
-				if (mb.started && mb.enabledFlag && Live(mb)) CallMethod(mb, "LateUpdate", null, false);
-			}
 			StepCoroutines(true);
 			ProcessDestroyQueue();
 		}
@@ -195,7 +191,7 @@ namespace UnityEngine
 					if (mb.started || !mb.enabledFlag || !Live(mb)) continue;
 					mb.started = true;
 					any = true;
-					CallMethod(mb, "Start", null, false);
+					CallMethod(mb, "Start", null);
 				}
 			}
 		}
@@ -238,7 +234,6 @@ namespace UnityEngine
 				}
 				bool atEnd = co.waiting is WaitForEndOfFrame;
 				if (atEnd != endOfFrame) continue;
-				if (co.waiting is Coroutine inner && !inner.done) continue;
 				Advance(co);
 				if (co.done) coroutines.Remove(co);
 			}
@@ -331,7 +326,7 @@ namespace UnityEngine
 			if (mb != null)
 			{
 				Sleep(mb);
-				if (mb.awoken) CallMethod(mb, "OnDestroy", null, false);
+				if (mb.awoken) CallMethod(mb, "OnDestroy", null);
 				scripts.Remove(mb);
 			}
 			c.destroyed = true;
@@ -342,8 +337,7 @@ namespace UnityEngine
 		internal static Object Clone(Object original, Transform parent, bool worldStays, Action<Transform> place)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-			if (source == null) return CloneAsset(original);
+			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			List<Component> sources = new List<Component>();
 			GameObject copy = CopyTree(source, map, sources);
@@ -358,14 +352,6 @@ namespace UnityEngine
 				if (Live(mb)) Wake(mb);
 			}
 			return original is GameObject ? copy : (Object)map[original];
-		}
-
-		static Object CloneAsset(Object original)
-		{
-			Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-			Serialization.CopyFields(original, copy, new Dictionary<object, object>());
-			copy.name = original.name + "(Clone)";
-			return copy;
 		}
 
 		static GameObject CopyTree(GameObject source, Dictionary<object, object> map, List<Component> sources)

@@ -121,11 +121,8 @@ namespace UnityEngine
 
 		internal static void Overwrite(JsonElement json, object obj)
 		{
-			IEnumerable<FieldInfo> fields = obj.GetType().Assembly == engine && !(obj is Component)
-				? obj.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)
-				: SerializedFields(obj.GetType());
 			Dictionary<string, FieldInfo> byName = new Dictionary<string, FieldInfo>();
-			foreach (FieldInfo f in fields)
+			foreach (FieldInfo f in SerializedFields(obj.GetType()))
 			{
 				if (!byName.ContainsKey(f.Name)) byName[f.Name] = f;
 			}
@@ -185,13 +182,6 @@ namespace UnityEngine
 			{
 				Serialization.Overwrite(doc.RootElement, objectToOverwrite);
 			}
-		}
-
-		public static T FromJson<T>(string json)
-		{
-			object obj = Activator.CreateInstance(typeof(T));
-			FromJsonOverwrite(json, obj);
-			return (T)obj;
 		}
 	}
 }

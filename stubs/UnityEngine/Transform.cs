@@ -13,21 +13,6 @@ namespace UnityEngine
 		Quaternion localRot = Quaternion.identity;
 		Vector3 localScl = Vector3.one;
 
-		internal void CopyFrom(Transform other)
-		{
-			parentRef = other.parentRef;
-			children = other.children;
-			localPos = other.localPos;
-			localRot = other.localRot;
-			localScl = other.localScl;
-			if (parentRef != null)
-			{
-				int i = parentRef.children.IndexOf(other);
-				if (i >= 0) parentRef.children[i] = this;
-			}
-			foreach (Transform c in children) c.parentRef = this;
-		}
-
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
