@@ -31,9 +31,7 @@ public class CreateGachaCoin : MonoBehaviour {
 
 			if (time < 0) {
 				limitFlg = true;
-				// After the first run the time is reset to 1, so every later run spawns coins for
-				// one second instead of 0.5.
-				time = 1;
+				time = 0.5f;
 				span = 0.1f;
 				
 				fukidashi.SetActive(true);

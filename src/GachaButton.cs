@@ -23,7 +23,7 @@ public class GachaButton : MonoBehaviour {
 
 	public int realityN = 89;
 	public int realityR = 8;
-	public int realitySR = 2;
+	public int realitySR = 3;
 
 
 
@@ -42,8 +42,7 @@ public class GachaButton : MonoBehaviour {
 		UserData.totalGachaCount++;
 		checkAchievement ();
 
-		// 1, 2 and 3 map to the N, R and SR tables. Any other result leaves itemList as it was
-		// from the previous draw.
+		// 1, 2 and 3 map to the N, R and SR tables.
 		this.choiceReality = realityChoice (type);
 		if (choiceReality == 1) {
 			itemList = CSVManager.Instance.itemSetting.FindAll_reality ("N");

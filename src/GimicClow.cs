@@ -21,7 +21,7 @@ public class GimicClow : MonoBehaviour
             Manager.Instance.stageManager().createGimicPopup("カラスゲット!!", 10);
 
             //強化されてたら
-            float upTimer = UserData.loadEquipmentItemParam(Consts.ParamCategory.ClowTime) / 10;
+            float upTimer = UserData.loadEquipmentItemParam(Consts.ParamCategory.ClowTime) / 10f;
 
             col.GetComponent<CharacterStatusController>().changeCharacterMode(FlyingAreaSetting.CharacterMode.Clow, clowDefultTime + upTimer);
 

@@ -221,7 +221,7 @@ public class GimmickTests
 		Hit(c);
 		Assert.Equal("カラスゲット!!+10", Pop());
 		Assert.Equal(FlyingAreaSetting.CharacterMode.Clow, fas.nowCharacterMode);
-		Assert.Equal(5f, fas.characterChangeTime);
+		Assert.Equal(5.5f, fas.characterChangeTime);
 		Assert.True(Ach("clow"));
 		Assert.Contains("clow", Play.SEs());
 	}

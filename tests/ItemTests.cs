@@ -134,6 +134,26 @@ public class ItemTests
 		Assert.Equal("3,5,1", Saved(3));
 		Assert.Equal(1, UserData.gachaTicket);
 		Assert.Contains("1枚", n.text.text);
+
+		// SR チケット: 開いたばかりの画面で 97..99 のどの目でも SR が出る
+		var rolls = new HashSet<int>();
+		var srNames = CSVManager.Instance.itemSetting.FindAll_reality("SR").Select(i => i.name).ToList();
+		for (int seed = 0; seed < 12; seed++) {
+			UserData.gachaSRareTicket = 1;
+			var sr = Machine(GachaStartButton.Type.SRare);
+			sr.dispSet();
+			Random.InitState(seed);
+			rolls.Add(Random.Range(97, 100));
+			Random.InitState(seed);
+			sr.OnClick();
+			var ws = sr.lever.gameObject.AddComponent<GachaResultWindowCreate>();
+			ws.gachaButton = sr.lever;
+			ws.wareta();
+			res.name = "old";
+			res = GameObject.Find("Popup_GachaResult");
+			Assert.Contains(Play.Text(res, On(res, "bg/NewItem") ? "bg/NewItem/Name2" : "bg/LevelUp/Name2"), srNames);
+		}
+		Assert.Equal(3, rolls.Count);
 	}
 
 	[Fact]
@@ -153,6 +173,15 @@ public class ItemTests
 		int coins = c.transform.childCount;
 		Driver.Step(3);
 		Assert.Equal(coins, c.transform.childCount);
+
+		// 2 回目のシャワーも 0.5 秒
+		n.lever.nowGacha = false;
+		UserData.coin = 1000;
+		n.OnClick();
+		Assert.False(n.fukidashi.activeSelf);
+		Driver.Run(0.55f);
+		Assert.True(c.limitFlg);
+		Assert.True(n.fukidashi.activeSelf);
 	}
 
 	[Fact]

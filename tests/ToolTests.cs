@@ -211,6 +211,8 @@ public class ToolTests
 		c.text = c.gameObject.AddComponent<Text>();
 		Driver.Run(1.9f);
 		Assert.Equal("", c.text.text);
+		while (c.text.text == "") Driver.Step();
+		Assert.Equal("0", c.text.text);
 		Driver.Run(1.6f);
 		Assert.Equal("100", c.text.text);
 		Assert.Contains("value100", Driver.Log);

@@ -90,7 +90,7 @@ public class iTween : MonoBehaviour
 			}
 		}
 		bool done = clock >= delay + duration - Epsilon;
-		float t = done || duration <= 0f ? 1f : Eased((clock - delay) / duration);
+		float t = done || duration <= 0f ? 1f : Eased(Math.Max(0f, (clock - delay) / duration));
 		if (move)
 		{
 			Vector3 p = new Vector3(Lerp(moveFrom.x, moveTo.x, t), Lerp(moveFrom.y, moveTo.y, t), Lerp(moveFrom.z, moveTo.z, t));
