@@ -27,7 +27,7 @@ public class CharacterTests
 		UserData.saveTrainingLv(1, 6, 4);
 		UserData.unlockEquipment(2);
 		GameObject ui = Panel();
-		Assert.Equal("イカロス", Play.Text(ui, "CharNameRibbon/Text"));
+		Assert.Equal("キャラ1", Play.Text(ui, "CharNameRibbon/Text"));
 		Assert.Equal(0.11f, ui.transform.Find("StatusPanel/Strangs/value").GetComponent<Image>().fillAmount);
 		Assert.Equal(0.3f, ui.transform.Find("StatusPanel/Candle/value").GetComponent<Image>().fillAmount);
 		Assert.Equal(0.32f, ui.transform.Find("StatusPanel/Attack/value").GetComponent<Image>().fillAmount);
@@ -51,14 +51,14 @@ public class CharacterTests
 		arrow.AddComponent<SelectCharacterButton>().selectType = SelectCharacterButton.SelectType.Right;
 		arrow.SendMessage("OnClick");
 		Assert.Equal(2, UserData.selectCharNo);
-		Assert.Equal("ダイダロス", Play.Text(ui, "CharNameRibbon/Text"));
+		Assert.Equal("キャラ2", Play.Text(ui, "CharNameRibbon/Text"));
 		Assert.Equal("2,0,0,0,0,0,0,0,0", PlayerPrefs.GetString("UserCharacterData_2"));
 		Assert.False(On(ui, "CharNameRibbon/NextChar"));
 		Assert.True(On(ui, "CharNameRibbon/BackChar"));
 		arrow.GetComponent<SelectCharacterButton>().selectType = SelectCharacterButton.SelectType.Left;
 		arrow.SendMessage("OnClick");
 		Assert.Equal(1, UserData.selectCharNo);
-		Assert.Equal("イカロス", Play.Text(ui, "CharNameRibbon/Text"));
+		Assert.Equal("キャラ1", Play.Text(ui, "CharNameRibbon/Text"));
 		Assert.False(On(ui, "CharNameRibbon/BackChar"));
 	}
 
@@ -186,7 +186,7 @@ public class CharacterTests
 		Assert.Same(Resources.Load("FlyingAreaObj/kanban/0" + n), sign.GetComponent<Renderer>().material.mainTexture);
 	}
 
-	// 飛行エリアで止めて飛ばす(issue 11 の FlightTests.Enter を使う)
+	// FlightTests.Enter で入った飛行エリアで、キャラを止めて飛んでいる状態にする
 	static CharacterStatusController Fly(FlyingAreaSetting f, float y)
 	{
 		CharacterStatusController cs = f.charStatusController;

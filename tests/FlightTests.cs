@@ -7,7 +7,7 @@ using DT = DispFlyingAreaStatus.Type;
 
 public class FlightTests
 {
-	// 飛行エリアに入る(issue 11 の Setup): 起動、キャラ id を保存・選択、プレハブに本物の中身を足して "flyingarea" へ。Start は呼び手の次の Driver.Step で走る
+	// 飛行エリアに入る: 起動、キャラ id を保存・選択、プレハブに本物の中身を足して "flyingarea" へ。Start は呼び手の次の Driver.Step で走る
 	public static FlyingAreaSetting Enter(int id = 1)
 	{
 		Play.Boot();

@@ -83,8 +83,7 @@ namespace UnityEngine
 		public bool loop;
 		bool playing;
 		bool paused;
-		// 一度だけ鳴らした音: 最後のものと、これまでの全部
-		public AudioClip lastOneShot;
+		// 一度だけ鳴らした音: 最後の音量と、これまでの全部
 		public float lastOneShotVolume;
 		public List<AudioClip> oneShots = new List<AudioClip>();
 
@@ -123,7 +122,6 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
 			Debug.Log("AudioSource: one shot " + (clip == null ? "nothing" : clip.name) + " at " + volume * volumeScale);
-			lastOneShot = clip;
 			lastOneShotVolume = volume * volumeScale;
 			oneShots.Add(clip);
 		}
