@@ -118,7 +118,7 @@ public class GimmickTests
 			var z = b.Cast<Transform>().Where(t => t.name == "GimicZombiesWoman").Select(t => t.position).ToList();
 			Assert.InRange(z.Count, 1, 2);
 			Assert.All(z, p => Assert.InRange(p.y, 0, 10));
-			Assert.True(z.Count == 1 || Mathf.Abs(z[0].x - z[1].x) >= 10);
+			Assert.True(z.Count == 1 || System.Math.Abs(z[0].x - z[1].x) >= 10);
 			Assert.Equal(3 * new[] { 0, 5, 15, 30, 50 }[UserData.lastWether], b.Cast<Transform>().Count(t => t.name.StartsWith("cloud")));
 		}
 
@@ -212,7 +212,7 @@ public class GimmickTests
 	public void CrowTurnsTheCharacterIntoACrowInNormalModeOnly()
 	{
 		Fly();
-		UserData.saveUserItemData(new UserItemData { item_id = 11, level = 1, equipmentNo = 1 });
+		Play.Own(11, 1, 1);
 		GimicClow c = Gim<GimicClow>("Gimic/GimicClow");
 		fas.nowCharacterMode = FlyingAreaSetting.CharacterMode.Heli;
 		Hit(c);
@@ -237,7 +237,7 @@ public class GimmickTests
 		Assert.Equal(1, Play.SEs().Count(s => s == "up_wind"));
 		Assert.True(Ach("upWing"));
 
-		UserData.saveUserItemData(new UserItemData { item_id = 9, level = 1, equipmentNo = 1 });
+		Play.Own(9, 1, 1);
 		W();
 		Vel(0, 20);
 		Assert.Equal(15, fas.resultCoin);

@@ -116,13 +116,8 @@ namespace UnityEngine
 
 		public void PlayOneShot(AudioClip clip)
 		{
-			PlayOneShot(clip, 1f);
-		}
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
-			Debug.Log("AudioSource: one shot " + (clip == null ? "nothing" : clip.name) + " at " + volume * volumeScale);
-			lastOneShotVolume = volume * volumeScale;
+			Debug.Log("AudioSource: one shot " + (clip == null ? "nothing" : clip.name) + " at " + volume);
+			lastOneShotVolume = volume;
 			oneShots.Add(clip);
 		}
 	}

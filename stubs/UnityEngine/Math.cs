@@ -217,8 +217,6 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public static float Abs(float f) { return Math.Abs(f); }
-		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
-		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
+		public static float Clamp01(float value) { return value < 0f ? 0f : value > 1f ? 1f : value; }
 	}
 }

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -179,7 +178,6 @@ namespace UnityEngine
 		internal bool isAsset;
 		// プレースホルダーのプレハブとそのインスタンス: 足りない子とコンポーネントを作って答える
 		internal bool lenient;
-		internal long order;
 
 		public string tag = "Untagged";
 		public int layer;
@@ -345,7 +343,7 @@ namespace UnityEngine
 	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal object waiting;
 		internal bool done;
 	}

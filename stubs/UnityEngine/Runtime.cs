@@ -10,7 +10,6 @@ namespace UnityEngine
 {
 	internal static class Runtime
 	{
-		static long nextOrder;
 		internal static List<GameObject> objects = new List<GameObject>();
 		static List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
@@ -32,7 +31,6 @@ namespace UnityEngine
 
 		internal static void Register(GameObject go)
 		{
-			go.order = nextOrder++;
 			objects.Add(go);
 		}
 
@@ -143,24 +141,15 @@ namespace UnityEngine
 				if (best != null) break;
 			}
 			if (best == null) return false;
-			Invoke(target, best, bestArgs);
-			return true;
-		}
-
-		static void Invoke(object target, MethodInfo m, object[] args)
-		{
-			object result;
 			try
 			{
-				result = m.Invoke(target, args);
+				best.Invoke(target, bestArgs);
 			}
 			catch (TargetInvocationException e)
 			{
 				Debug.LogException(e.InnerException);
-				return;
 			}
-			// Start などの IEnumerator はコルーチンとして動く
-			if (result is IEnumerator routine && target is MonoBehaviour mb) StartCoroutine(mb, routine);
+			return true;
 		}
 
 		// --- frames ---
@@ -217,7 +206,7 @@ namespace UnityEngine
 		{
 			Coroutine co = new Coroutine();
 			co.owner = owner;
-			co.stack.Push(routine);
+			co.routine = routine;
 			Advance(co);
 			if (!co.done) coroutines.Add(co);
 			return co;
@@ -241,33 +230,17 @@ namespace UnityEngine
 
 		static void Advance(Coroutine co)
 		{
-			while (co.stack.Count > 0)
+			try
 			{
-				IEnumerator top = co.stack.Peek();
-				bool more;
-				try
+				if (co.routine.MoveNext())
 				{
-					more = top.MoveNext();
-				}
-				catch (Exception e)
-				{
-					Debug.LogException(e);
-					co.done = true;
+					co.waiting = co.routine.Current;
 					return;
 				}
-				if (!more)
-				{
-					co.stack.Pop();
-					continue;
-				}
-				object y = top.Current;
-				if (y is IEnumerator nested)
-				{
-					co.stack.Push(nested);
-					continue;
-				}
-				co.waiting = y;
-				return;
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
 			}
 			co.done = true;
 		}
