@@ -15,3 +15,5 @@ bool[] loaded = { csv.biomeSetting.IsLoaded(), csv.itemSetting.IsLoaded(), csv.i
 Console.WriteLine("--- CSV tables loaded: " + Array.FindAll(loaded, x => x).Length + " of " + loaded.Length + " ---");
 Console.WriteLine("--- screen after " + seconds + " s ---");
 Console.Write(Driver.Screen());
+// as Unity does when the player quits, write PlayerPrefs to their file
+PlayerPrefs.Save();

@@ -19,9 +19,10 @@ namespace UnityEngine
 			if (type == LogType.Error || type == LogType.Exception) Errors.Add(text);
 		}
 
-		// シーンもアセットも時間も消して、PlayerPrefs をファイルから読み直す
+		// 終了して起動し直す: PlayerPrefs を保存して読み直し、シーンもアセットも時間も消す
 		public static void Reset()
 		{
+			PlayerPrefs.Save();
 			Runtime.Reset();
 			Resources.Reset();
 			Application.Reset();

@@ -1,5 +1,6 @@
 // Stand-in of the Unity engine: Debug, Application, Time, Random, Screen, Input, RenderSettings,
-// PlayerPrefs (kept in memory and in a file under Application.persistentDataPath).
+// PlayerPrefs (kept in memory; Save, and the player's quit, write them to a file under
+// Application.persistentDataPath).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -164,7 +165,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value)
 		{
 			Values[key] = value;
-			Save();
 		}
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
@@ -189,13 +189,11 @@ namespace UnityEngine
 		public static void DeleteKey(string key)
 		{
 			Values.Remove(key);
-			Save();
 		}
 
 		public static void DeleteAll()
 		{
 			Values.Clear();
-			Save();
 		}
 	}
 }
