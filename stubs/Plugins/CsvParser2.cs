@@ -62,7 +62,7 @@ public static class CsvParser2
 			}
 		}
 		// the last line, unless the text ended with a line break
-		if (fields.Count > 0 || field.Length > 0 || quoted || !EndsWithLineBreak(text))
+		if (quoted || !EndsWithLineBreak(text))
 		{
 			fields.Add(field.ToString());
 			rows.Add(fields.ToArray());
