@@ -13,11 +13,6 @@ public class CharacterTests
 		return Play.Ui("UI_Title");
 	}
 
-	static bool On(GameObject root, string path)
-	{
-		return root.transform.Find(path).gameObject.activeSelf;
-	}
-
 	[Fact]
 	public void StatusCardShowsStatsRecordsSlotsAndArrows()
 	{
@@ -33,12 +28,12 @@ public class CharacterTests
 		Assert.Equal(0.32f, ui.transform.Find("StatusPanel/Attack/value").GetComponent<Image>().fillAmount);
 		Assert.Equal("1234.5", Play.Text(ui, "Record/MaxDistanse"));
 		Assert.Equal("56", Play.Text(ui, "Record/MaxHight"));
-		Assert.False(On(ui, "ItemBox2/lock"));
-		Assert.True(On(ui, "ItemBox3/lock"));
+		Assert.False(Play.On(ui, "ItemBox2/lock"));
+		Assert.True(Play.On(ui, "ItemBox3/lock"));
 		CharacterData now = Manager.Instance.nowSelectCharacterData;
 		Assert.Equal((1, 150, 160), (now.id, now.candle, now.attack));
-		Assert.True(On(ui, "CharNameRibbon/NextChar"));
-		Assert.False(On(ui, "CharNameRibbon/BackChar"));
+		Assert.True(Play.On(ui, "CharNameRibbon/NextChar"));
+		Assert.False(Play.On(ui, "CharNameRibbon/BackChar"));
 	}
 
 	[Fact]
@@ -53,13 +48,13 @@ public class CharacterTests
 		Assert.Equal(2, UserData.selectCharNo);
 		Assert.Equal("キャラ2", Play.Text(ui, "CharNameRibbon/Text"));
 		Assert.Equal("2,0,0,0,0,0,0,0,0", PlayerPrefs.GetString("UserCharacterData_2"));
-		Assert.False(On(ui, "CharNameRibbon/NextChar"));
-		Assert.True(On(ui, "CharNameRibbon/BackChar"));
+		Assert.False(Play.On(ui, "CharNameRibbon/NextChar"));
+		Assert.True(Play.On(ui, "CharNameRibbon/BackChar"));
 		arrow.GetComponent<SelectCharacterButton>().selectType = SelectCharacterButton.SelectType.Left;
 		arrow.SendMessage("OnClick");
 		Assert.Equal(1, UserData.selectCharNo);
 		Assert.Equal("キャラ1", Play.Text(ui, "CharNameRibbon/Text"));
-		Assert.False(On(ui, "CharNameRibbon/BackChar"));
+		Assert.False(Play.On(ui, "CharNameRibbon/BackChar"));
 	}
 
 	[Fact]
@@ -86,7 +81,7 @@ public class CharacterTests
 		Play.Ui("Popup_Unlock/bg/UnlockButton").GetComponent<UnlockButton>().OnClick();
 		Assert.Equal(5000, UserData.coin);
 		Assert.Equal("1", PlayerPrefs.GetString("unlockEquipmentNo2"));
-		Assert.False(On(ui, "ItemBox2/lock"));
+		Assert.False(Play.On(ui, "ItemBox2/lock"));
 		Assert.Equal("やったねっ!!", title());
 		Driver.Step();
 		Assert.Null(popups.Find("Popup_Unlock"));

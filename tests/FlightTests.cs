@@ -51,11 +51,6 @@ public class FlightTests
 		return Manager.Instance.flyingAreaSetting();
 	}
 
-	static void Equip(int id, int lv, int slot)
-	{
-		UserData.saveUserItemData(new UserItemData { item_id = id, level = lv, equipmentNo = slot });
-	}
-
 	static void Ground(float vy)
 	{
 		Manager.Instance.flyingAreaSetting().charStatusController.SendMessage("OnCollisionEnter", new Collision(new GameObject { tag = "Ground" }, new Vector3(0, vy)));
@@ -85,8 +80,8 @@ public class FlightTests
 	public void StartSetsCandleItemsWeatherLightAndMap()
 	{
 		FlyingAreaSetting f = Enter();
-		Equip(12, 3, 1);
-		Equip(13, 2, 2);
+		Play.Own(12, 3, 1);
+		Play.Own(13, 2, 2);
 		UserData.lastWether = 3;
 		Driver.Step();
 		int w = UserData.lastWether;
@@ -205,7 +200,7 @@ public class FlightTests
 		Assert.NotNull(GameObject.Find("DispTouch/Popup_Result"));
 		Assert.Equal(1, UserData.flightCount);
 		f = Enter();
-		Equip(6, 1, 1);
+		Play.Own(6, 1, 1);
 		Driver.Step();
 		f.characterStatus = CS.Fly;
 		Ground(40);

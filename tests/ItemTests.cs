@@ -6,19 +6,9 @@ using Xunit;
 
 public class ItemTests
 {
-	static void Own(int id, int lv, int slot)
-	{
-		UserData.saveUserItemData(new UserItemData { item_id = id, level = lv, equipmentNo = slot });
-	}
-
 	static string Saved(int id)
 	{
 		return PlayerPrefs.GetString("UserItemData_" + id);
-	}
-
-	static bool On(GameObject root, string path)
-	{
-		return root.transform.Find(path).gameObject.activeSelf;
 	}
 
 	static void Slots()
@@ -117,19 +107,19 @@ public class ItemTests
 		};
 		draw();
 		Assert.Equal("3,1,0", Saved(3));
-		Assert.True(On(res, "bg/NewItem"));
+		Assert.True(Play.On(res, "bg/NewItem"));
 		Assert.Equal("スニーカー", Play.Text(res, "bg/NewItem/Name2"));
 		Assert.Equal(new[] { "capsule", "gacha_popup" }, Play.SEs().Where(s => s == "capsule" || s == "gacha_popup"));
 		Assert.Equal(9, UserData.mailNo);
 		Assert.Equal(Consts.AchievmentStatusType.Clear, UserData.loadAchivementStatus("moc.brideto.achiv.gachaN"));
 		Assert.False(n.lever.nowGacha);
 
-		Own(3, 2, 1);
+		Play.Own(3, 2, 1);
 		draw();
 		Assert.Equal("3,3,1", Saved(3));
 		Assert.Equal("Lv.2 → Lv.3", Play.Text(res, "bg/LevelUp/LevelUp"));
 
-		Own(3, 5, 1);
+		Play.Own(3, 5, 1);
 		draw();
 		Assert.Equal("3,5,1", Saved(3));
 		Assert.Equal(1, UserData.gachaTicket);
@@ -151,7 +141,7 @@ public class ItemTests
 			ws.wareta();
 			res.name = "old";
 			res = GameObject.Find("Popup_GachaResult");
-			Assert.Contains(Play.Text(res, On(res, "bg/NewItem") ? "bg/NewItem/Name2" : "bg/LevelUp/Name2"), srNames);
+			Assert.Contains(Play.Text(res, Play.On(res, "bg/NewItem") ? "bg/NewItem/Name2" : "bg/LevelUp/Name2"), srNames);
 		}
 		Assert.Equal(3, rolls.Count);
 	}
@@ -209,13 +199,13 @@ public class ItemTests
 	public void TitleSlotsShowWornItems()
 	{
 		Play.Boot();
-		Own(2, 3, 1);
+		Play.Own(2, 3, 1);
 		Slots();
 		Driver.Step();
 		var ui = Play.Ui("UI_Title");
-		Assert.True(On(ui, "ItemBox1/ItemIcon"));
+		Assert.True(Play.On(ui, "ItemBox1/ItemIcon"));
 		Assert.Equal("3", Play.Text(ui, "ItemBox1/Lv"));
-		Assert.False(On(ui, "ItemBox2/ItemIcon") || On(ui, "ItemBox2/Lv"));
+		Assert.False(Play.On(ui, "ItemBox2/ItemIcon") || Play.On(ui, "ItemBox2/Lv"));
 	}
 
 	[Fact]
@@ -235,8 +225,8 @@ public class ItemTests
 	public void ItemBoxListsAndSelects()
 	{
 		Play.Boot();
-		Own(1, 1, 0);
-		Own(2, 3, 1);
+		Play.Own(1, 1, 0);
+		Play.Own(2, 3, 1);
 		var b = Box(1);
 		var p = Play.Ui("Popup_Item");
 		var t = b.transform.Cast<Transform>().ToList();
@@ -253,7 +243,7 @@ public class ItemTests
 		Assert.Equal("selectItem", Play.SEs().Last());
 		Assert.Equal("100", Play.Text(p, "SelectItem/ItemDescription/upgreadCostBg/upgreadPrice"));
 		Assert.Equal(1, ok.item_id);
-		Own(1, 5, 0);
+		Play.Own(1, 5, 0);
 		t[0].GetComponent<ItemBoxButton>().OnClick();
 		Assert.Equal("Max Level", Play.Text(p, "SelectItem/ItemDescription/upgreadCostBg/upgreadPrice"));
 		Assert.False(up.enableButton);
@@ -264,7 +254,7 @@ public class ItemTests
 	{
 		Play.Boot();
 		Slots();
-		Own(2, 3, 1);
+		Play.Own(2, 3, 1);
 		var b = Box(1);
 		var p = Play.Ui("Popup_Item");
 		var up = p.transform.Find("upgread").GetComponent<ItemUpgreadButton>();
@@ -289,12 +279,12 @@ public class ItemTests
 	{
 		Play.Boot();
 		Slots();
-		Own(1, 1, 0);
-		Own(4, 1, 1);
-		Own(13, 1, 3);
+		Play.Own(1, 1, 0);
+		Play.Own(4, 1, 1);
+		Play.Own(13, 1, 3);
 		UserData.mailNo = 9;
 		var m = new GameObject("Character").AddComponent<HomeCharactorSetting>().useChar;
-		Assert.True(On(m, "body/face/takekupota"));
+		Assert.True(Play.On(m, "body/face/takekupota"));
 		var b = Box(2);
 		b.transform.GetChild(0).GetComponent<ItemBoxButton>().OnClick();
 		var panel = Play.Ui("UI_Title/StatusPanel").transform;
@@ -303,8 +293,8 @@ public class ItemTests
 		Assert.Equal("1,1,2", Saved(1));
 		Assert.Equal("equipment", Play.SEs().Last());
 		Assert.Equal(10, UserData.mailNo);
-		Assert.False(On(Play.Ui("UI_Title"), "ItemBox1/ItemIcon"));
-		Assert.True(On(Play.Ui("UI_Title"), "ItemBox2/ItemIcon"));
+		Assert.False(Play.On(Play.Ui("UI_Title"), "ItemBox1/ItemIcon"));
+		Assert.True(Play.On(Play.Ui("UI_Title"), "ItemBox2/ItemIcon"));
 		Assert.Equal(0.04f, panel.Find("Strangs/ItemValue").GetComponent<Image>().fillAmount - panel.Find("Strangs/value").GetComponent<Image>().fillAmount, 4);
 		Assert.Equal("1", m.transform.Find("body/migi_ude_set/migi_jyouwan/migi_ude/migi_te").GetComponent<SpriteRenderer>().sprite.name);
 		Driver.Step();
@@ -314,23 +304,23 @@ public class ItemTests
 		Play.Ui("Popup_Item/cancel").GetComponent<EquipmentButton>().OnClick();
 		Assert.Equal("close", Play.SEs().Last());
 		Assert.Equal("13,1,0", Saved(13));
-		Assert.False(On(m, "body/face/takekupota"));
+		Assert.False(Play.On(m, "body/face/takekupota"));
 	}
 
 	[Fact]
 	public void WornEquipmentDressesTheModel()
 	{
 		Play.Boot();
-		Own(3, 1, 1);
-		Own(8, 1, 2);
-		Own(13, 1, 3);
+		Play.Own(3, 1, 1);
+		Play.Own(8, 1, 2);
+		Play.Own(13, 1, 3);
 		var m = new GameObject("Character").AddComponent<HomeCharactorSetting>().useChar;
 		var parts = new[] { "body/hidari_ashi_set/hidari_futomomo/hidari_fukurahagi/hidari_ashi", "body/migi_ashi_set/migi_futomomo/migi_fukurahagi/migi_ashi" };
 		var wings = new[] { "migi/nemoto", "migi/saki", "hidari/nemoto", "hidari/saki" }.Select(x => "body/WingPosition/Wing/Wing-" + x);
 		System.Func<string, SpriteRenderer> r = x => m.transform.Find(x).GetComponent<SpriteRenderer>();
 		Assert.All(parts, x => Assert.Equal("3", r(x).sprite.name));
 		Assert.All(wings, x => Assert.Equal(new Color(38f / 255f, 38f / 255f, 38f / 255f), r(x).color));
-		Assert.True(On(m, "body/face/takekupota"));
+		Assert.True(Play.On(m, "body/face/takekupota"));
 		Assert.Equal(Consts.AchievmentStatusType.Clear, UserData.loadAchivementStatus("moc.brideto.achiv.equipment"));
 		Assert.Single(Play.SEs(), "achievement_unlock");
 
@@ -344,8 +334,8 @@ public class ItemTests
 	public void WornStrangsAddUp()
 	{
 		Play.Boot();
-		Own(2, 5, 1);
-		Own(1, 2, 2);
+		Play.Own(2, 5, 1);
+		Play.Own(1, 2, 2);
 		Assert.Equal(25, UserData.loadEquipmentItemParam(Consts.ParamCategory.Strangs));
 		UserData.saveEquipmentItem(2, 0);
 		Assert.Equal(0, UserData.loadEquipmentItemParam(1, Consts.ParamCategory.Strangs));
@@ -355,16 +345,7 @@ public class ItemTests
 	public void ClosingRecountsBadges()
 	{
 		Play.Boot();
-		MailBatchi gacha = null;
-		foreach (var n in new[] { "TotalBachi", "GachaBachi" }) {
-			var g = Play.Ui("UI_Title/" + n);
-			g.SetActive(false);
-			gacha = g.GetComponent<MailBatchi>();
-			gacha.type = n == "GachaBachi" ? MailBatchi.Type.Gacha : MailBatchi.Type.Total;
-			gacha.batchObj = g.transform.Find("batch").gameObject;
-			gacha.batchCountText = g.GetComponent<Text>();
-			g.SetActive(true);
-		}
+		MailBatchi gacha = Play.TitleBadges();
 		var close = new GameObject().AddComponent<ItemPopupClose>();
 		close.obj = StageManager.Instance.createPopup("item");
 		close.OnClick();

@@ -45,6 +45,34 @@ public static class Play
 		return Resources.Load<GameObject>("Stage/" + name);
 	}
 
+	public static bool On(GameObject root, string path)
+	{
+		return root.transform.Find(path).gameObject.activeSelf;
+	}
+
+	// アイテムを持たせる(slot 0 は装備なし)
+	public static void Own(int id, int lv, int slot)
+	{
+		UserData.saveUserItemData(new UserItemData { item_id = id, level = lv, equipmentNo = slot });
+	}
+
+	// タイトルの Total と Gacha のバッジ: Gacha のものを返す
+	public static MailBatchi TitleBadges()
+	{
+		MailBatchi gacha = null;
+		foreach (string name in new[] { "TotalBachi", "GachaBachi" })
+		{
+			GameObject g = Ui("UI_Title/" + name);
+			g.SetActive(false);
+			gacha = g.GetComponent<MailBatchi>();
+			gacha.type = name == "GachaBachi" ? MailBatchi.Type.Gacha : MailBatchi.Type.Total;
+			gacha.batchObj = g.transform.Find("batch").gameObject;
+			gacha.batchCountText = g.transform.Find("batch/Text").GetComponent<Text>();
+			g.SetActive(true);
+		}
+		return gacha;
+	}
+
 	// デバッグ用の道具は TestMode でだけ残る
 	public static void TestMode()
 	{

@@ -189,7 +189,7 @@ public class RewardTests
 		Driver.Run(3);
 		Assert.True(combo.GetComponent<Animator>().GetBool("Delete"));
 
-		UserData.saveUserItemData(new UserItemData { item_id = 6, level = 1, equipmentNo = 1 });
+		Play.Own(6, 1, 1);
 		for (int i = 0; i < 3; i++)
 		{
 			GameObject p = sm.createGimicPopup("Coin Get!!", 25);

@@ -85,7 +85,7 @@ public class ToolTests
 		Play.TestMode();
 		UserData.coin = 500;
 		UserData.unlockEquipment(2);
-		UserData.saveUserItemData(new UserItemData { item_id = 3, level = 5, equipmentNo = 1 });
+		Play.Own(3, 5, 1);
 		var g = new GameObject("g").AddComponent<GetItemDebug>();
 		g.push();
 		Assert.Equal(1000500, UserData.coin);

@@ -195,18 +195,7 @@ public class TrainingTests
 		Open(out GameObject popup);
 		UserData.saveTrainingLv(1, 1, 3);
 		UserData.gachaTicket = 2;
-		Transform ui = GameObject.Find("UI_Title").transform;
-		MailBatchi gacha = null;
-		foreach (string name in new[] { "TotalBachi", "GachaBachi" })
-		{
-			GameObject g = ui.Find(name).gameObject;
-			g.SetActive(false);
-			gacha = g.AddComponent<MailBatchi>();
-			gacha.type = name == "GachaBachi" ? MailBatchi.Type.Gacha : MailBatchi.Type.Total;
-			gacha.batchObj = g.transform.Find("batch").gameObject;
-			gacha.batchCountText = g.transform.Find("batch/Text").GetComponent<UnityEngine.UI.Text>();
-			g.SetActive(true);
-		}
+		MailBatchi gacha = Play.TitleBadges();
 		TrainingCloseButton close = popup.AddComponent<TrainingCloseButton>();
 		close.closeObject = popup;
 		close.OnClick();
