@@ -32,13 +32,13 @@ public class FacebookButton : MonoBehaviour {
 	}
 
 	private void checkAchievement() {
-		// Counts are compared with strict "greater than", and only the first matching tier opens a
-		// popup per post.
-		if (1 < UserData.totalFacebookCount && UserData.loadAchivementStatus("moc.brideto.achiv.facebook") == Consts.AchievmentStatusType.Lock) {
+		// A tier opens when the count reaches it; only the first matching tier opens a popup per
+		// post.
+		if (1 <= UserData.totalFacebookCount && UserData.loadAchivementStatus("moc.brideto.achiv.facebook") == Consts.AchievmentStatusType.Lock) {
 			StageManager.Instance.createAchievementUnlockPopup("moc.brideto.achiv.facebook");
-		} else if (5 < UserData.totalFacebookCount && UserData.loadAchivementStatus("moc.brideto.achiv.facebook5") == Consts.AchievmentStatusType.Lock) {
+		} else if (5 <= UserData.totalFacebookCount && UserData.loadAchivementStatus("moc.brideto.achiv.facebook5") == Consts.AchievmentStatusType.Lock) {
 			StageManager.Instance.createAchievementUnlockPopup("moc.brideto.achiv.facebook5");
-		} else if (20 < UserData.totalFacebookCount && UserData.loadAchivementStatus("moc.brideto.achiv.facebook20") == Consts.AchievmentStatusType.Lock) {
+		} else if (20 <= UserData.totalFacebookCount && UserData.loadAchivementStatus("moc.brideto.achiv.facebook20") == Consts.AchievmentStatusType.Lock) {
 			StageManager.Instance.createAchievementUnlockPopup("moc.brideto.achiv.facebook20");
 		}
 	}

@@ -104,6 +104,8 @@ public class ServiceTests
 		Assert.Equal(m.shareValue + Urls + "\n[Support] https://example.com/support", IOSSocialManager.instance.FacebookPosts.Last());
 		Assert.InRange(Coin(), 98, 121);
 		Assert.Equal(1, UserData.totalFacebookCount);
+		Assert.NotNull(Play.Ui("Popup_AchievementUnlock"));
+		Assert.Equal(Consts.AchievmentStatusType.Clear, UserData.loadAchivementStatus("moc.brideto.achiv.facebook"));
 
 		UserData.saveTrainingLv(1, 1, 5);
 		UserData.saveTrainingLv(1, 2, 3);
@@ -112,8 +114,6 @@ public class ServiceTests
 		fb.OnClickResultShare();
 		Assert.StartsWith(m.shareResultValue1 + "1234.5", IOSSocialManager.instance.FacebookPosts.Last());
 		Assert.InRange(Coin(), 154, 205);
-		Assert.NotNull(Play.Ui("Popup_AchievementUnlock"));
-		Assert.Equal(Consts.AchievmentStatusType.Clear, UserData.loadAchivementStatus("moc.brideto.achiv.facebook"));
 
 		int popups = m.UiContainer.transform.childCount;
 		fb.SendMessage("HandleOnFacebookPostResult", new ISN_Result(false));
