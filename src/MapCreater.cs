@@ -259,7 +259,7 @@ public class MapCreater : MonoBehaviour
 		int mapChipXlength = UnityEngine.Random.Range (xMapMinLength, xMapMaxLength);
 		for (int i = 0; i < mapChipXlength; i++) {
 			for (int j = 0; j < zMapLength; j++) {
-				MapChip useMapChip= serchOptimMapChip (mapChipList, i, mapChipXlength, j, zMapLength);
+				MapChip useMapChip= serchOptimMapChip (mapChipList, i, mapChipXlength - 1, j, zMapLength);
 				GameObject mapChipObj = Tools.Instance.createObject(useMapChip.getGameObject(),mapParentObj.transform);
 				mapChipObj.transform.position = Tools.Instance.getVector(this.transform.position.x + 120*i+startXpoint, this.transform.position.y, this.transform.position.z +120*j);
 				if (useMapChip.mapChipData.enableRotate) {
@@ -315,7 +315,7 @@ public class MapCreater : MonoBehaviour
 				if (mapChip.mapChipData.inside ) {
 					useMapChips.Add (mapChip);
 				}
-			}else if (mapChip.mapChipData.left == data.left || mapChip.mapChipData.right == data.right || mapChip.mapChipData.center == data.center) {
+			}else if ((data.left && mapChip.mapChipData.left) || (data.right && mapChip.mapChipData.right) || (data.center && mapChip.mapChipData.center)) {
 				useMapChips.Add (mapChip);
 			}
 
@@ -385,9 +385,9 @@ public class MapCreater : MonoBehaviour
 			int showGimicMaximam = int.Parse (gimic.count);
 			for (int i = 0; i < showGimicMaximam; i++) {
 				// Each slot is tried count times, with a roll of 0 to 99 against occurrenceRate,
-				// so a rate of 100 always passes.
+				// so a rate of 100 always passes and a rate of 0 never does.
 				float randomOccurrenceRate =UnityEngine.Random.Range(0,100);
-				if (randomOccurrenceRate <= float.Parse (gimic.occurrenceRate)) {
+				if (randomOccurrenceRate < float.Parse (gimic.occurrenceRate)) {
 					List<GimicSettingTable.Row> gimicSettingList = CSVManager.Instance.gimicSetting.FindAll_slotId (gimic.slotId);
 					List<GimicSettingTable.Row> gimicSettingUnlockList = gimicSettingList.FindAll (data => int.Parse(data.biomeId)<=unlockBiomeId);
 					unlockGimicCheck (gimicSettingUnlockList,gimic, mapParentObj, createStartX, createEndX);
@@ -398,8 +398,8 @@ public class MapCreater : MonoBehaviour
 
 	/// <summary>
 	/// Weighted choice among the unlocked gimmicks of a slot: a roll in 0..total-1 picks the first
-	/// row whose running rate sum reaches it, e.g. rates 30 and 70 give the first row rolls 0 to
-	/// 30.
+	/// row whose running rate sum passes it, e.g. rates 30 and 70 give the first row rolls 0 to
+	/// 29.
 	/// </summary>
 	void unlockGimicCheck(List<GimicSettingTable.Row> gimicSettingUnlockList,BiomeSlotSettingTable.Row biomeSlotSettingTable,GameObject mapParentObj,int createStartX,int createEndX){
 		if (0 != gimicSettingUnlockList.Count) {
@@ -411,7 +411,7 @@ public class MapCreater : MonoBehaviour
 			int nowOccurrenceRateAddCount = 0;
 			foreach (GimicSettingTable.Row gimicSetting in gimicSettingUnlockList) {
 				nowOccurrenceRateAddCount += int.Parse (gimicSetting.occurrenceRate);
-				if (randomOccurrenceRate <= nowOccurrenceRateAddCount) {
+				if (randomOccurrenceRate < nowOccurrenceRateAddCount) {
 					createOneGimic (biomeSlotSettingTable, gimicSetting,mapParentObj, createStartX, createEndX);
 					break;
 				}

@@ -85,7 +85,7 @@ public class GimmickTests
 		return new Collision(new GameObject { tag = "Ground" }, Vector3.zero);
 	}
 
-	static MapCreater Build(float best)
+	static MapCreater Build(float best, System.Action chips = null)
 	{
 		Fly();
 		UserData.lastWether = 2;
@@ -94,8 +94,9 @@ public class GimmickTests
 		{
 			MapChip c = Manager.Instance.mapChips[i].GetComponent<MapChip>();
 			c.biome = (MapChip.Biome)i;
-			c.mapChipData.inside = true;
+			c.mapChipData = new MapChipData { left = true, center = true, right = true, inside = true };
 		}
+		chips?.Invoke();
 		MapCreater mc = Manager.Instance.mapCreater();
 		mc.skyObj = fas.transform.Find("Sky").GetComponent<SpriteRenderer>();
 		mc.stageLight = fas.transform.Find("Light").GetComponent<Light>();
@@ -125,6 +126,26 @@ public class GimmickTests
 		Build(900);
 		Assert.Null(fas.spownBossData);
 		Assert.Null(GameObject.Find("GimicBoss1"));
+	}
+
+	[Fact]
+	public void TownChipsFitTheirCells()
+	{
+		// 家の町のチップを、置ける升の名前の旗だけを持つ4つにする
+		string[] cells = { "left", "center", "right", "inside" };
+		MapCreater mc = Build(900, () => Manager.Instance.mapChips = Manager.Instance.mapChips.Skip(1).Concat(cells.Select(n =>
+		{
+			MapChip c = Resources.Load<GameObject>("MapChip/" + n).AddComponent<MapChip>();
+			typeof(MapChipData).GetField(n).SetValue(c.mapChipData, true);
+			return c.gameObject;
+		})).ToArray());
+		foreach (Transform b in mc.transform)
+		{
+			var chips = b.Cast<Transform>().Where(t => cells.Contains(t.name)).ToList();
+			if (chips.Count == 0) continue;
+			float x0 = chips.Min(t => t.position.x), x1 = chips.Max(t => t.position.x), z0 = chips.Min(t => t.position.z);
+			Assert.All(chips, t => Assert.Equal(t.position.z > z0 ? "inside" : t.position.x == x0 ? "left" : t.position.x == x1 ? "right" : "center", t.name));
+		}
 	}
 
 	[Fact]
