@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Guide box tied to one mail number: destroyed before that mail is delivered, hidden once the mail
+/// Guide box tied to one mail number: hidden before that mail is delivered, destroyed once the mail
 /// counter has passed it.
 /// </summary>
 public class MissionNaviBox : MonoBehaviour {
@@ -11,9 +11,9 @@ public class MissionNaviBox : MonoBehaviour {
 
 	void Update(){
 		if (UserData.mailNo < mailNo) {
-			Destroy (obj);
-		} else if (mailNo < UserData.mailNo) {
 			obj.SetActive (false);
+		} else if (mailNo < UserData.mailNo) {
+			Destroy (obj);
 		} else {
 			obj.SetActive (true);
 		}

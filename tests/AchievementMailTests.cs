@@ -226,14 +226,13 @@ public class AchievementMailTests
 		var n = new GameObject("navi").AddComponent<MissionNaviBox>();
 		n.mailNo = 3;
 		n.obj = new GameObject("box");
-		n.obj.SetActive(false);
+		UserData.mailNo = 2;
+		Driver.Step();
+		Assert.False(n.obj.activeSelf);
 		UserData.mailNo = 3;
 		Driver.Step();
 		Assert.True(n.obj.activeSelf);
 		UserData.mailNo = 4;
-		Driver.Step();
-		Assert.False(n.obj.activeSelf);
-		UserData.mailNo = 2;
 		Driver.Step();
 		Assert.True(n.obj == null);
 	}
