@@ -195,7 +195,7 @@ public class TouchDispController : MonoBehaviour
         //アニメーション
         Manager.Instance.flyingAreaSetting().charStatusController.charAnimetor.SetBool("NowJump", true);
 
-        float movePow = charRigid.velocity.x * -1;
+        float movePow = charRigid.velocity.x;
         // Velocity is cleared first so the impulse below replaces the current momentum instead of
         // adding to it.
         charRigid.velocity = Vector3.zero;

@@ -223,7 +223,7 @@ public class TrainingButton : MonoBehaviour
 		} else {
 			//トレーニングを開始する
 			//お金が足りていたら
-			if (needCoin < UserData.coin) {
+			if (needCoin <= UserData.coin) {
 				Manager.Instance.soundManager ().PlaySE ("trainingSelect");
 
 				//足りてたら
@@ -318,6 +318,9 @@ public class TrainingButton : MonoBehaviour
 						NowTraining.transform.Find ("NewLv").GetComponent<Text> ().text = "Lv." + (lv + 1).ToString ();
 						NowTraining.transform.Find ("Time/TimeCount").GetComponent<Text> ().text = Tools.Instance.createTimeFormat (diff);
 						status = Status.NowTraining;
+					} else if (queueNo < 0) {
+						// 既に終わっていてキューから外れた: 完了として表示し直す
+						dispSetting ();
 					} else {
 						// A second call; it can also trigger the removal side effect.
 						Queue.transform.Find ("Time/TimeCount").GetComponent<Text> ().text = getQueueNoAndAutoDelete (trainingTime, nowTime).ToString () + " Queue";

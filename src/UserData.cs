@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 public class UserData : MonoBehaviour
 {
@@ -464,8 +465,8 @@ public class UserData : MonoBehaviour
             CharacterData.speed.ToString (),
             CharacterData.controll.ToString (),
             CharacterData.attack.ToString (),
-            CharacterData.best_distance.ToString (),
-            CharacterData.best_height.ToString (),
+            CharacterData.best_distance.ToString (CultureInfo.InvariantCulture),
+            CharacterData.best_height.ToString (CultureInfo.InvariantCulture),
         };
 
         // Fields are joined in a fixed order: id, strangs, candle, stamina, speed, controll,
@@ -512,8 +513,8 @@ public class UserData : MonoBehaviour
         CharacterData.speed = int.Parse (datas [4]);
         CharacterData.controll = int.Parse (datas [5]);
         CharacterData.attack = int.Parse (datas [6]);
-        CharacterData.best_distance = float.Parse (datas [7]);
-        CharacterData.best_height = float.Parse (datas [8]);
+        CharacterData.best_distance = float.Parse (datas [7], CultureInfo.InvariantCulture);
+        CharacterData.best_height = float.Parse (datas [8], CultureInfo.InvariantCulture);
 
         return CharacterData;
     }
@@ -890,24 +891,26 @@ public class UserData : MonoBehaviour
 
         var split = loaddata.Split (',');
 
-        // The new array is one element shorter than the old one, so exactly one element must match
-        // queueNo. If none match, the array overflows. If several match, nulls are left at the end
-        // and joined as empty entries.
+        // The new array is one element shorter than the old one: only the first match of queueNo
+        // is dropped, and a queue without it is left as it was.
         if (1 < split.Length) {
             var array = new string[split.Length - 1];
             int i = 0;
 
             for (int j = 0; j < split.Length; j++) {
                 // This compares against the training id stored in the queue, not a position in it.
-                if (split [j] != queueNo.ToString ()) {
+                if (split [j] != queueNo.ToString () || i < j) {
+                    if (i == array.Length) {
+                        return;
+                    }
                     array [i] = split [j];
                     i++;
                 }
             }
             string data = string.Join (",", array);
             CacheDataStorage.Instance.setData ("trainingQuiue_" + CharacterId, data);
-        } else {
-            // A queue with a single element is always cleared, whatever queueNo is passed.
+        } else if (split [0] == queueNo.ToString ()) {
+            // A queue with a single element is cleared when that element is queueNo.
             CacheDataStorage.Instance.setData ("trainingQuiue_" + CharacterId, string.Empty);
         }
     }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -168,8 +169,19 @@ public class FlightTests
 		Driver.Run(5.5f);
 		Assert.Equal(sky, f.mapCreater.skyObj.color);
 		Ground(0);
-		Add<Jump>().SendMessage("OnClick");
+		Jump jump = Add<Jump>();
+		jump.SendMessage("OnClick");
 		Assert.Equal(10, r.velocity.y);
+		// 踏み切り台: 前向きの走りの速さが上向きの力になる
+		f.characterStatus = CS.TouchFumikiridai;
+		r.velocity = new Vector3(8, 0);
+		jump.SendMessage("OnClick");
+		Assert.Equal(new Vector3(10, 8), r.velocity);
+		TouchDispController t = GameObject.Find("DispTouch").GetComponent<TouchDispController>();
+		t.OnClick();
+		r.velocity = new Vector3(8, 0);
+		t.doFumikiridaiJump();
+		Assert.Equal(new Vector3(10, 8), r.velocity);
 	}
 
 	[Fact]
@@ -188,8 +200,19 @@ public class FlightTests
 		Assert.False(f.nowDispResult);
 		int coin = UserData.coin;
 		r.velocity = Vector3.zero;
-		Driver.Run(2.1f);
-		CharacterData c = UserData.loadCharacterUserData(1);
+		// 小数点がコンマの端末でも記録は読み戻せる
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		CharacterData c;
+		try
+		{
+			Driver.Run(2.1f);
+			c = UserData.loadCharacterUserData(1);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 		Assert.Equal(1234.5f, c.best_distance);
 		Assert.Equal(150, c.best_height);
 		Assert.Equal(1234, SA_Singleton<GooglePlayManager>.instance.GetLeaderBoard("YOUR_LEADERBOARD_ID").GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL).LongScore);

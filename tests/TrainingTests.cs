@@ -75,13 +75,13 @@ public class TrainingTests
 	public void StartingATrainingPaysAndRuns()
 	{
 		TrainingButton[] rows = Open(out _);
-		UserData.coin = 100;
+		UserData.coin = 99;
 		rows[0].Click();
 		Assert.NotNull(Play.Ui("Popup_AddCoin"));
 		Manager.Instance.appType = Manager.AppType.Amazon;
 		rows[0].Click();
 		Assert.NotNull(Play.Ui("Popup_Message"));
-		Assert.Equal(100, UserData.coin);
+		Assert.Equal(99, UserData.coin);
 		Assert.Equal("", UserData.loadTrainingTime(1, 1) + UserData.loadTrainingQueue(1));
 
 		UserData.coin = 500;
@@ -111,6 +111,15 @@ public class TrainingTests
 		rows[1].Click();
 		Assert.Equal(200, UserData.coin);
 		Assert.Equal("1,2", UserData.loadTrainingQueue(1));
+
+		// 二度並んだ id は最初の一つだけ消え、並んでいない id では何も変わらない
+		UserData.addTrainingQueue(1, 1);
+		UserData.deleteOneTrainingQueue(1, 1);
+		Assert.Equal("2,1", UserData.loadTrainingQueue(1));
+		UserData.deleteOneTrainingQueue(1, 3);
+		UserData.deleteOneTrainingQueue(1, 2);
+		UserData.deleteOneTrainingQueue(1, 3);
+		Assert.Equal("1", UserData.loadTrainingQueue(1));
 	}
 
 	[Fact]
@@ -132,6 +141,15 @@ public class TrainingTests
 		Assert.True(rows[1].NowTraining.activeSelf);
 		Assert.False(rows[1].Queue.activeSelf);
 		Assert.StartsWith("1分2", T(rows[1], "NowTraining/Time/TimeCount"));
+
+		// 並んでいた行も、次の確認の前に終わっていれば完了になる
+		rows = Queue2();
+		UserData.saveTrainingTime(1, 1, DateTime.Now.AddSeconds(-1).ToString(F));
+		UserData.saveTrainingTime(1, 2, DateTime.Now.AddSeconds(-1).ToString(F));
+		Driver.Run(1.1f);
+		Assert.Equal(TrainingButton.Status.Complite, rows[1].status);
+		Assert.True(rows[1].Complite.activeSelf);
+		Assert.Equal("", UserData.loadTrainingQueue(1));
 	}
 
 	[Fact]
