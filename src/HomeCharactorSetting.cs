@@ -9,9 +9,10 @@ public class HomeCharactorSetting : MonoBehaviour {
 
 	/// <summary>
 	/// The home model is rebuilt each time this object is enabled, using the selected character and
-	/// its equipment.
+	/// its equipment; the previous model is destroyed.
 	/// </summary>
 	void OnEnable () {
+		Destroy (useChar);
 		useChar = Tools.Instance.createObject("Character/Home/" + UserData.selectCharNo,this.transform);
 		EquipmentDispController.equipment(useChar);
 		animetor = useChar.GetComponent<Animator>();

@@ -167,6 +167,11 @@ public class CharacterTests
 		CacheDataStorage.Instance.setData("trainingQuiue_1", "");
 		Driver.Run(1);
 		foreach (string b in new[] { "kaerutobi", "kusshin", "seikenzuki", "rousokuKenkyu", "torinomane", "ikarusNomane" }) Assert.False(anim.GetBool(b));
+
+		home.gameObject.SetActive(false);
+		home.gameObject.SetActive(true);
+		Driver.Step();
+		Assert.Equal(1, home.transform.childCount);
 	}
 
 	[Fact]
