@@ -172,6 +172,10 @@ public class EquipmentDispController : MonoBehaviour
                 //見た目調整済み
                 useChar.transform.Find("body/face/takekupota").gameObject.SetActive(true);
             }
+            else
+            {
+                useChar.transform.Find("body/face/takekupota").gameObject.SetActive(false);
+            }
         }
         else
         {

@@ -14,8 +14,8 @@ public class HeroCenterController : MonoBehaviour
         // Callback登録をしていなかった場合
         if (!Casual.GameCenter.GameCenterServiceManager.Instance.IsConnect())
         {
-            // Each call while still unconnected adds the handler again, so a retry can make one
-            // auth result reach OnAuthFinished more than once.
+            // The handler is removed first, so a retry keeps one subscription.
+            GameCenterManager.OnAuthFinished -= OnAuthFinished;
             GameCenterManager.OnAuthFinished += OnAuthFinished;
             GameCenterManager.init();
         }
@@ -32,6 +32,11 @@ public class HeroCenterController : MonoBehaviour
     {
         // Reruns the connect check, so a later success switches the board on.
         this.Awake();
+    }
+
+    void OnDestroy()
+    {
+        GameCenterManager.OnAuthFinished -= OnAuthFinished;
     }
 
     private void OnAuthFinished(ISN_Result res)

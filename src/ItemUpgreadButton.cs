@@ -18,9 +18,7 @@ public class ItemUpgreadButton : MonoBehaviour
 		if (enableButton == false)
 			return;
 
-		// Requires strictly more coins than the price; having exactly the price falls through to
-		// the no-coin popup.
-		if (upgreadPrice < UserData.coin) {
+		if (upgreadPrice <= UserData.coin) {
 			//レベルアップ
 			SoundManager.Instance.PlaySE ("levelup");
 			// Coins are taken before the level is saved, so both changes happen within this single

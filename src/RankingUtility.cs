@@ -33,6 +33,7 @@ public class RankingUtility : MonoBehaviour {
 
 		rankNo = -1;
 		
+		GooglePlayManager.ActionScoresListLoaded -= ActionScoreRequestReceived;
 		GooglePlayManager.ActionScoresListLoaded += ActionScoreRequestReceived;
 
 		Debug.Log("★Auth");
@@ -55,6 +56,10 @@ public class RankingUtility : MonoBehaviour {
 			Debug.Log("★null");
 		}
 
+	}
+
+	void OnDestroy () {
+		GooglePlayManager.ActionScoresListLoaded -= ActionScoreRequestReceived;
 	}
 
 	void ActionScoreRequestReceived (GooglePlayResult obj) {
