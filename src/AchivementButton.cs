@@ -52,13 +52,13 @@ public class AchivementButton : MonoBehaviour {
 
 		// item codes are compared as strings: "1" coin, "2" normal ticket, "3" R ticket, "4" SR
 		// ticket.
-		if (clearRow.item == 1.ToString()) {
+		if (clearRow.item == ((int)Consts.AchievmentItemType.Coin).ToString()) {
 			itemTypeImage.sprite = coinSprite;
-		} else if (clearRow.item == 2.ToString()) {
+		} else if (clearRow.item == ((int)Consts.AchievmentItemType.GachaNomal).ToString()) {
 			itemTypeImage.sprite = nomalSprite;
-		} else if (clearRow.item == 3.ToString()) {
+		} else if (clearRow.item == ((int)Consts.AchievmentItemType.GachaRare).ToString()) {
 			itemTypeImage.sprite = rSprite;
-		} else if (clearRow.item == 4.ToString()) {
+		} else if (clearRow.item == ((int)Consts.AchievmentItemType.GachaSRare).ToString()) {
 			itemTypeImage.sprite = srSprite;
 		}
 	}
@@ -74,15 +74,15 @@ public class AchivementButton : MonoBehaviour {
 			//サウンド
 			SoundManager.Instance.PlaySE("achievement_click");
 			AchievementTable.Row clearRow = CSVManager.Instance.achievement.Find_achievement_code(achivementCode);
-			if (clearRow.item == 1.ToString()) {
+			if (clearRow.item == ((int)Consts.AchievmentItemType.Coin).ToString()) {
 				// reward must parse as an integer for every item code, or int.Parse throws before
 				// the status is saved.
 				UserData.coin += int.Parse(clearRow.reward);
-			} else if (clearRow.item == 2.ToString()) {
+			} else if (clearRow.item == ((int)Consts.AchievmentItemType.GachaNomal).ToString()) {
 				UserData.gachaTicket += int.Parse(clearRow.reward);
-			} else if (clearRow.item == 3.ToString()) {
+			} else if (clearRow.item == ((int)Consts.AchievmentItemType.GachaRare).ToString()) {
 				UserData.gachaRareTicket += int.Parse(clearRow.reward);
-			} else if (clearRow.item == 4.ToString()) {
+			} else if (clearRow.item == ((int)Consts.AchievmentItemType.GachaSRare).ToString()) {
 				UserData.gachaSRareTicket += int.Parse(clearRow.reward);
 			}
 

@@ -239,17 +239,17 @@ public class CharacterStatusController : MonoBehaviour
 		// Each weather sets the height above which the character counts as above the clouds; other
 		// values keep the field's current value.
 		switch (UserData.lastWether) {
-			case 1://花曇り
-				cloudMaxY = 300;
+			case (int)FlyingAreaSetting.Wether.LittleCloudy://花曇り
+				cloudMaxY = Consts.WETHER_YPOINT_LITTLECLOUDY;
 				break;
-			case 2://雨
-				cloudMaxY = 250;
+			case (int)FlyingAreaSetting.Wether.HighCloudy://雨
+				cloudMaxY = Consts.WETHER_YPOINT_HIGHCLOUDY;
 				break;
-			case 3://台風
-				cloudMaxY = 250;
+			case (int)FlyingAreaSetting.Wether.Rainy://台風
+				cloudMaxY = Consts.WETHER_YPOINT_RAINY;
 				break;
-			case 4://雷雨
-				cloudMaxY = 300;
+			case (int)FlyingAreaSetting.Wether.ThunderRainy://雷雨
+				cloudMaxY = Consts.WETHER_YPOINT_THUNDERRAINY;
 				break;
 		}
 	}
@@ -397,12 +397,12 @@ public class CharacterStatusController : MonoBehaviour
 		}
 		// Weather 0 is clear, so no cloud effects run; the flag makes each crossing of cloudMaxY
 		// fire only once in each direction.
-		if(UserData.lastWether != 0)//天気がいい以外なら
+		if(UserData.lastWether != (int)FlyingAreaSetting.Wether.Sunny)//天気がいい以外なら
 		{
 			if(base.transform.localPosition.y > cloudMaxY && wheterSwitchDoOnes == false)
 			{
 				//プレイヤーの位置が雲の上なら
-				if(UserData.lastWether == 3)//台風の時は雨止ませる
+				if(UserData.lastWether == (int)FlyingAreaSetting.Wether.Rainy)//台風の時は雨止ませる
 				{
 					if(rain == null)
 					{
@@ -410,7 +410,7 @@ public class CharacterStatusController : MonoBehaviour
 					}
 					rain.SetActive(false); 
 					Manager.Instance.flyingAreaSetting().taiyouController.taiyouSet.SetActive(true);
-				}else if(UserData.lastWether == 4)//雷雨
+				}else if(UserData.lastWether == (int)FlyingAreaSetting.Wether.ThunderRainy)//雷雨
 				{
 					if(rain == null)
 					{
@@ -422,17 +422,17 @@ public class CharacterStatusController : MonoBehaviour
 				// The brightness gained going up equals the amount taken back coming down, so
 				// repeated crossings return to the same intensity.
 				switch (UserData.lastWether) {
-					case 1://花曇り
-						changeSkyLight(skyLight.intensity + 0.05f);
+					case (int)FlyingAreaSetting.Wether.LittleCloudy://花曇り
+						changeSkyLight(skyLight.intensity + Consts.WETHER_LIGHT_POINT_LITTLECLOUDY);
 						break;
-					case 2://雨
-						changeSkyLight(skyLight.intensity + 0.15f);
+					case (int)FlyingAreaSetting.Wether.HighCloudy://雨
+						changeSkyLight(skyLight.intensity + Consts.WETHER_LIGHT_POINT_HIGHCLOUDY);
 						break;
-					case 3://台風
-						changeSkyLight(skyLight.intensity + 0.2f);
+					case (int)FlyingAreaSetting.Wether.Rainy://台風
+						changeSkyLight(skyLight.intensity + Consts.WETHER_LIGHT_POINT_RAINY);
 						break;
-					case 4://雷雨
-						changeSkyLight(skyLight.intensity + 0.25f);
+					case (int)FlyingAreaSetting.Wether.ThunderRainy://雷雨
+						changeSkyLight(skyLight.intensity + Consts.WETHER_LIGHT_POINT_THUNDERRAINY);
 						break;
 				}
 				wheterSwitchDoOnes = true;
@@ -440,28 +440,28 @@ public class CharacterStatusController : MonoBehaviour
 			else if(base.transform.localPosition.y <= cloudMaxY && wheterSwitchDoOnes == true)
 			{
 				//地上に行ったらお日様止める
-				if(UserData.lastWether == 3)//台風の時は雨止ませる
+				if(UserData.lastWether == (int)FlyingAreaSetting.Wether.Rainy)//台風の時は雨止ませる
 				{
 					rain.SetActive(true); 
 					Manager.Instance.flyingAreaSetting().taiyouController.taiyouSet.SetActive(false);
 				}
-				else if(UserData.lastWether == 4)//雷雨
+				else if(UserData.lastWether == (int)FlyingAreaSetting.Wether.ThunderRainy)//雷雨
 				{
 					thunderRain.SetActive(true); 
 					Manager.Instance.flyingAreaSetting().taiyouController.taiyouSet.SetActive(false);
 				}
 				switch (UserData.lastWether) {
-					case 1://花曇り
-						changeSkyLight(skyLight.intensity - 0.05f);
+					case (int)FlyingAreaSetting.Wether.LittleCloudy://花曇り
+						changeSkyLight(skyLight.intensity - Consts.WETHER_LIGHT_POINT_LITTLECLOUDY);
 						break;
-					case 2://雨
-						changeSkyLight(skyLight.intensity - 0.15f);
+					case (int)FlyingAreaSetting.Wether.HighCloudy://雨
+						changeSkyLight(skyLight.intensity - Consts.WETHER_LIGHT_POINT_HIGHCLOUDY);
 						break;
-					case 3://台風
-						changeSkyLight(skyLight.intensity - 0.2f);
+					case (int)FlyingAreaSetting.Wether.Rainy://台風
+						changeSkyLight(skyLight.intensity - Consts.WETHER_LIGHT_POINT_RAINY);
 						break;
-					case 4://雷雨
-						changeSkyLight(skyLight.intensity - 0.25f);
+					case (int)FlyingAreaSetting.Wether.ThunderRainy://雷雨
+						changeSkyLight(skyLight.intensity - Consts.WETHER_LIGHT_POINT_THUNDERRAINY);
 						break;
 				}
 

@@ -44,14 +44,14 @@ public class ClipBoradDispController : MonoBehaviour
 				}
 		
 				//トレーニングによるステ
-				int strangs = charData.strangs + UserData.loadTrainingLv(userCharData.id, 1) * 1;
+				int strangs = charData.strangs + UserData.loadTrainingLv(userCharData.id, 1) * Consts.TRAINING_BASE_PARAM_STRANGS;
 				// Candle gains 10 per training level and attack 15, the rest 1 each; for example,
 				// base attack 100 at level 4 gives 160.
-				int candle = charData.candle + UserData.loadTrainingLv(userCharData.id, 2) * 10;
-				int stamina = charData.stamina + UserData.loadTrainingLv(userCharData.id, 4) * 1;
-				int speed = charData.speed + UserData.loadTrainingLv(userCharData.id, 3) * 1;
-				int controll = charData.controll + UserData.loadTrainingLv(userCharData.id, 5) * 1;
-				int attack = charData.attack + UserData.loadTrainingLv(userCharData.id, 6) * 15;
+				int candle = charData.candle + UserData.loadTrainingLv(userCharData.id, 2) * Consts.TRAINING_BASE_PARAM_CANDLE;
+				int stamina = charData.stamina + UserData.loadTrainingLv(userCharData.id, 4) * Consts.TRAINING_BASE_PARAM_STAMINA;
+				int speed = charData.speed + UserData.loadTrainingLv(userCharData.id, 3) * Consts.TRAINING_BASE_PARAM_SPEED;
+				int controll = charData.controll + UserData.loadTrainingLv(userCharData.id, 5) * Consts.TRAINING_BASE_PARAM_CONTROLL;
+				int attack = charData.attack + UserData.loadTrainingLv(userCharData.id, 6) * Consts.TRAINING_BASE_PARAM_ATTACK;
 				//最大ステージで設定
 				CharacterData userData = new CharacterData();
 				// Stores training plus equipment totals for later screens, such as the reward

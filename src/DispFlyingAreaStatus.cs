@@ -134,7 +134,7 @@ public class DispFlyingAreaStatus : MonoBehaviour
 		}else if( type == Type.HeadItemCount){
 			int equiped = UserData.getEquipmentTypeItemId (Consts.ItemType.Head);
 			// Same rule as the shot counter, but for head item 13.
-			if (equiped == 13) {
+			if (equiped == (int)DataBaseMng.ShopitemID.ZUKIN) {
 				transform.Find ("HeadItemImage").gameObject.SetActive (true);
 				text = transform.Find ("HeadItemImage/Text").GetComponent<Text> ();
 				text.text = Manager.Instance.flyingAreaSetting ().headItemCount.ToString ();

@@ -13,7 +13,7 @@ public class EquipmentButton : MonoBehaviour {
 
 	public void OnClick() {
 		// item_id 0 means the slot is being cleared: it gets the close sound and no mail count.
-		if (item_id != 0) {
+		if (item_id != (int)DataBaseMng.ShopitemID.NO_ITEM) {
 			Manager.Instance.soundManager().PlaySE("equipment");
 			UserData.countUpMailNo(9);
 		} else {

@@ -407,7 +407,7 @@ public class FlyingAreaSetting : MonoBehaviour {
 		int equiped = UserData.getEquipmentTypeItemId (Consts.ItemType.Head);
 
 		//ヘッド系装備で判断
-		if (equiped == 13) {
+		if (equiped == (int)DataBaseMng.ShopitemID.ZUKIN) {
 			countNum += 1.0f;
 			countNum += (float)(UserData.loadUserItemData (equiped).level * 0.1f);
 		}

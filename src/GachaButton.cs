@@ -130,12 +130,12 @@ public class GachaButton : MonoBehaviour {
 
 
 		// Only the achievement for the drawn rarity is checked. The popup is raised only while its
-		// status is still 0.
-		if (choiceReality == 1 && (int)UserData.loadAchivementStatus ("moc.brideto.achiv.gachaN") == 0) {
+		// status is still Lock.
+		if (choiceReality == 1 && UserData.loadAchivementStatus ("moc.brideto.achiv.gachaN") == Consts.AchievmentStatusType.Lock) {
 			Manager.Instance.stageManager().createAchievementUnlockPopup ("moc.brideto.achiv.gachaN");
-		} else if (choiceReality == 2 && (int)UserData.loadAchivementStatus ("moc.brideto.achiv.gachaR") == 0) {
+		} else if (choiceReality == 2 && UserData.loadAchivementStatus ("moc.brideto.achiv.gachaR") == Consts.AchievmentStatusType.Lock) {
 			Manager.Instance.stageManager().createAchievementUnlockPopup ("moc.brideto.achiv.gachaR");
-		} else if (choiceReality == 3 && (int)UserData.loadAchivementStatus ("moc.brideto.achiv.gachaSR") == 0) {
+		} else if (choiceReality == 3 && UserData.loadAchivementStatus ("moc.brideto.achiv.gachaSR") == Consts.AchievmentStatusType.Lock) {
 			Manager.Instance.stageManager().createAchievementUnlockPopup ("moc.brideto.achiv.gachaSR");
 		}
 
@@ -196,11 +196,11 @@ public class GachaButton : MonoBehaviour {
 	private void checkAchievement()
 	{
 		
-		if (1 <= UserData.totalGachaCount && (int)UserData.loadAchivementStatus ("moc.brideto.achiv.gacha1") == 0) {
+		if (1 <= UserData.totalGachaCount && UserData.loadAchivementStatus ("moc.brideto.achiv.gacha1") == Consts.AchievmentStatusType.Lock) {
 			StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.gacha1");
-		} else if (10 <= UserData.totalGachaCount && (int)UserData.loadAchivementStatus ("moc.brideto.achiv.gacha10") == 0) {
+		} else if (10 <= UserData.totalGachaCount && UserData.loadAchivementStatus ("moc.brideto.achiv.gacha10") == Consts.AchievmentStatusType.Lock) {
 			StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.gacha10");
-		} else if (100 <= UserData.totalGachaCount && (int)UserData.loadAchivementStatus ("moc.brideto.achiv.gacha100") == 0) {
+		} else if (100 <= UserData.totalGachaCount && UserData.loadAchivementStatus ("moc.brideto.achiv.gacha100") == Consts.AchievmentStatusType.Lock) {
 			StageManager.Instance.createAchievementUnlockPopup ("moc.brideto.achiv.gacha100");
 		}
 	}

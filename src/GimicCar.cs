@@ -28,7 +28,7 @@ public class GimicCar : GimicParent
         brokenObject(brokenObj,objName+"破壊!!", coinCount, 15, this.transform.parent.gameObject);
 
         //実績解除演出
-        if (UserData.loadAchivementStatus ("moc.brideto.achiv.heli_to_car") == 0)
+        if (UserData.loadAchivementStatus ("moc.brideto.achiv.heli_to_car") == Consts.AchievmentStatusType.Lock)
         {
             Manager.Instance.stageManager().createAchievementUnlockPopup ("moc.brideto.achiv.heli_to_car");
         }
@@ -41,7 +41,7 @@ public class GimicCar : GimicParent
         brokenObject(brokenObj,objName+"破壊!!", coinCount, 15, this.transform.parent.gameObject);
 
         //実績解除演出
-        if (UserData.loadAchivementStatus ("moc.brideto.achiv.heli_to_car") == 0)
+        if (UserData.loadAchivementStatus ("moc.brideto.achiv.heli_to_car") == Consts.AchievmentStatusType.Lock)
         {
             Manager.Instance.stageManager().createAchievementUnlockPopup ("moc.brideto.achiv.heli_to_car");
         }

@@ -26,7 +26,7 @@ public class GimicClow : MonoBehaviour
             col.GetComponent<CharacterStatusController>().changeCharacterMode(FlyingAreaSetting.CharacterMode.Clow, clowDefultTime + upTimer);
 
             //実績解除演出
-            if (UserData.loadAchivementStatus ("moc.brideto.achiv.clow") == 0)
+            if (UserData.loadAchivementStatus ("moc.brideto.achiv.clow") == Consts.AchievmentStatusType.Lock)
             {
                 Manager.Instance.stageManager().createAchievementUnlockPopup ("moc.brideto.achiv.clow");
             }

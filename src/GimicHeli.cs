@@ -51,7 +51,7 @@ public class GimicHeli : GimicParent
         Manager.Instance.stageManager().createGimicPopup("ヘリ操縦!!", 10);
 
         //実績解除演出
-        if (UserData.loadAchivementStatus ("moc.brideto.achiv.heli_entry") == 0)
+        if (UserData.loadAchivementStatus ("moc.brideto.achiv.heli_entry") == Consts.AchievmentStatusType.Lock)
         {
             Manager.Instance.stageManager().createAchievementUnlockPopup ("moc.brideto.achiv.heli_entry");
         }

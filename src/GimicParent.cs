@@ -72,14 +72,14 @@ public abstract class GimicParent : MonoBehaviour
     {
         if (objName == "GimicZombiesWoman" || objName == "GimicZombiesPoliceBlue" || objName == "GimicZombiesBusinessMan" || objName == "GimicZombiesWestern")
         {
-            if (UserData.loadAchivementStatus ("moc.brideto.achiv.zombi") == 0)
+            if (UserData.loadAchivementStatus ("moc.brideto.achiv.zombi") == Consts.AchievmentStatusType.Lock)
             {
                 Manager.Instance.stageManager().createAchievementUnlockPopup ("moc.brideto.achiv.zombi");
             }
         }
         else if (objName == "GimicCarRed" || objName == "GimicFireCar" || objName == "GimicGomicar" || objName == "GimicPatoCar")
         {
-            if (UserData.loadAchivementStatus ("moc.brideto.achiv.car") == 0)
+            if (UserData.loadAchivementStatus ("moc.brideto.achiv.car") == Consts.AchievmentStatusType.Lock)
             {
                 Manager.Instance.stageManager().createAchievementUnlockPopup ("moc.brideto.achiv.car");
             }

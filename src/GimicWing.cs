@@ -32,7 +32,7 @@ public class GimicWing : MonoBehaviour
                 doOnes = true;
 
                 //実績解除演出
-                if (UserData.loadAchivementStatus ("moc.brideto.achiv.upWing") == 0)
+                if (UserData.loadAchivementStatus ("moc.brideto.achiv.upWing") == Consts.AchievmentStatusType.Lock)
                 {
                     Manager.Instance.stageManager().createAchievementUnlockPopup ("moc.brideto.achiv.upWing");
                 }

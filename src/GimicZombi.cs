@@ -22,7 +22,7 @@ public class GimicZombi : GimicParent
         brokenObject(brokeObj, "ゾンビ破壊!!", 10, 15, this.gameObject);
 
         //実績解除演出
-        if (UserData.loadAchivementStatus ("moc.brideto.achiv.heli_to_zombi") == 0)
+        if (UserData.loadAchivementStatus ("moc.brideto.achiv.heli_to_zombi") == Consts.AchievmentStatusType.Lock)
         {
             Manager.Instance.stageManager().createAchievementUnlockPopup ("moc.brideto.achiv.heli_to_zombi");
         }
@@ -34,7 +34,7 @@ public class GimicZombi : GimicParent
         brokenObject(brokeObj, "ゾンビ破壊!!", 10, 15, this.gameObject);
 
         //実績解除演出
-        if (UserData.loadAchivementStatus ("moc.brideto.achiv.heli_to_zombi") == 0)
+        if (UserData.loadAchivementStatus ("moc.brideto.achiv.heli_to_zombi") == Consts.AchievmentStatusType.Lock)
         {
             Manager.Instance.stageManager().createAchievementUnlockPopup ("moc.brideto.achiv.heli_to_zombi");
         }

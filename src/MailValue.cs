@@ -46,18 +46,18 @@ public class MailValue : MonoBehaviour {
 			reward.text = mailData.reward;
 			// Item codes: 1 gives coins, 2 normal tickets, 3 rare tickets, 4 super-rare tickets;
 			// any other code shows no icon and grants nothing, but the item is still marked read.
-			if (mailData.item == 1.ToString ()) {
+			if (mailData.item == ((int)Consts.AchievmentItemType.Coin).ToString ()) {
 				itemTypeImage.sprite = coinSprite;
 				// int.Parse throws if the reward is not numeric, and the item would then stay
 				// unread.
 				UserData.coin += int.Parse (mailData.reward); 
-			} else if (mailData.item == 2.ToString ()) {
+			} else if (mailData.item == ((int)Consts.AchievmentItemType.GachaNomal).ToString ()) {
 				itemTypeImage.sprite = nomalSprite;
 				UserData.gachaTicket += int.Parse (mailData.reward); 
-			} else if (mailData.item == 3.ToString ()) {
+			} else if (mailData.item == ((int)Consts.AchievmentItemType.GachaRare).ToString ()) {
 				itemTypeImage.sprite = rSprite;
 				UserData.gachaRareTicket += int.Parse (mailData.reward); 
-			} else if (mailData.item == 4.ToString ()) {
+			} else if (mailData.item == ((int)Consts.AchievmentItemType.GachaSRare).ToString ()) {
 				itemTypeImage.sprite = srSprite;
 				UserData.gachaSRareTicket += int.Parse (mailData.reward); 
 			}
@@ -88,16 +88,16 @@ public class MailValue : MonoBehaviour {
 		if (!readed) {
 			Manager.Instance.soundManager ().PlaySE ("coin_get");
 			reward.text = mailData.reward;
-			if (mailData.item == 1.ToString ()) {
+			if (mailData.item == ((int)Consts.AchievmentItemType.Coin).ToString ()) {
 				itemTypeImage.sprite = coinSprite;
 				UserData.coin += int.Parse (mailData.reward); 
-			} else if (mailData.item == 2.ToString ()) {
+			} else if (mailData.item == ((int)Consts.AchievmentItemType.GachaNomal).ToString ()) {
 				itemTypeImage.sprite = nomalSprite;
 				UserData.gachaTicket += int.Parse (mailData.reward); 
-			} else if (mailData.item == 3.ToString ()) {
+			} else if (mailData.item == ((int)Consts.AchievmentItemType.GachaRare).ToString ()) {
 				itemTypeImage.sprite = rSprite;
 				UserData.gachaRareTicket += int.Parse (mailData.reward); 
-			} else if (mailData.item == 4.ToString ()) {
+			} else if (mailData.item == ((int)Consts.AchievmentItemType.GachaSRare).ToString ()) {
 				itemTypeImage.sprite = srSprite;
 				UserData.gachaSRareTicket += int.Parse (mailData.reward); 
 			}

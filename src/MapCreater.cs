@@ -106,9 +106,9 @@ public class MapCreater : MonoBehaviour
 	/// </summary>
 	public void executeMapCreate(){
 		Manager.Instance.flyingAreaSetting().createWether ();
-		if (UserData.lastWether == 3) {
+		if (UserData.lastWether == (int)FlyingAreaSetting.Wether.Rainy) {
 			rain.SetActive (true);
-		} else if(UserData.lastWether == 4){
+		} else if(UserData.lastWether == (int)FlyingAreaSetting.Wether.ThunderRainy){
 			thunderRain.SetActive (true);
 		}
 		createTimeEnvironment ();
@@ -147,14 +147,14 @@ public class MapCreater : MonoBehaviour
 
 		// Worse weather dims the light further, e.g. night 0.3 with weather 4 gives 0.3 - 0.25 =
 		// 0.05.
-		if (UserData.lastWether == 1) {
-			stageLight.intensity -= 0.05f;
-		} else if (UserData.lastWether == 2) {
-			stageLight.intensity -= 0.15f;
-		} else if (UserData.lastWether == 3) {
-			stageLight.intensity -= 0.2f;
-		} else if (UserData.lastWether == 4) {
-			stageLight.intensity -= 0.25f;
+		if (UserData.lastWether == (int)FlyingAreaSetting.Wether.LittleCloudy) {
+			stageLight.intensity -= Consts.WETHER_LIGHT_POINT_LITTLECLOUDY;
+		} else if (UserData.lastWether == (int)FlyingAreaSetting.Wether.HighCloudy) {
+			stageLight.intensity -= Consts.WETHER_LIGHT_POINT_HIGHCLOUDY;
+		} else if (UserData.lastWether == (int)FlyingAreaSetting.Wether.Rainy) {
+			stageLight.intensity -= Consts.WETHER_LIGHT_POINT_RAINY;
+		} else if (UserData.lastWether == (int)FlyingAreaSetting.Wether.ThunderRainy) {
+			stageLight.intensity -= Consts.WETHER_LIGHT_POINT_THUNDERRAINY;
 		}
 	}
 
@@ -451,35 +451,35 @@ public class MapCreater : MonoBehaviour
 		int spownZahyouHightLimit = 0;
 		// Weather 0 and unknown values leave all counts at zero, so no clouds are made.
 		switch (UserData.lastWether) {
-		case 0:
+		case (int)FlyingAreaSetting.Wether.Sunny:
 			break;
-		case 1:
+		case (int)FlyingAreaSetting.Wether.LittleCloudy:
 			cloudLow = 5;
 			cloudMiddle = 5;
 			cloudHigh = 5;
 			spownZahyouLowLimit = 200;
-			spownZahyouHightLimit = 300;
+			spownZahyouHightLimit = Consts.WETHER_YPOINT_LITTLECLOUDY;
 			break;
-		case 2:
+		case (int)FlyingAreaSetting.Wether.HighCloudy:
 			cloudLow = 15;
 			cloudMiddle = 15;
 			cloudHigh = 15;
 			spownZahyouLowLimit = 150;
-			spownZahyouHightLimit = 250;
+			spownZahyouHightLimit = Consts.WETHER_YPOINT_HIGHCLOUDY;
 			break;
-		case 3:
+		case (int)FlyingAreaSetting.Wether.Rainy:
 			cloudLow = 30;
 			cloudMiddle = 30;
 			cloudHigh = 30;
 			spownZahyouLowLimit = 150;
-			spownZahyouHightLimit = 250;
+			spownZahyouHightLimit = Consts.WETHER_YPOINT_RAINY;
 			break;
-		case 4:
+		case (int)FlyingAreaSetting.Wether.ThunderRainy:
 			cloudLow = 50;
 			cloudMiddle = 50;
 			cloudHigh = 50;
 			spownZahyouLowLimit = 130;
-			spownZahyouHightLimit = 300;
+			spownZahyouHightLimit = Consts.WETHER_YPOINT_THUNDERRAINY;
 			break;
 		default:
 			break;

@@ -4,6 +4,6 @@ public class Result : MonoBehaviour {
 
 	void OnClick (){
 		// Opens the result popup under the UI container.
-		Tools.Instance.createObject (Resources.Load ("Popup/Popup_Result"), Manager.Instance.UiContainer.transform);
+		Tools.Instance.createObject (Resources.Load (Consts.RESOURCE_POPUP_PATH + "Popup_Result"), Manager.Instance.UiContainer.transform);
 	}
 }

@@ -27,7 +27,7 @@ public class SkyStarCreate : MonoBehaviour {
 		} else if (Manager.Instance.flyingAreaSetting().dayTime == FlyingAreaSetting.DayTime.Night) {
 			// Weather values 3 and 4 skip the low band that starts at y -20, so only 100 stars in
 			// total are made instead of 150.
-			if (UserData.lastWether == 3 || UserData.lastWether == 4) {
+			if (UserData.lastWether == (int)FlyingAreaSetting.Wether.Rainy || UserData.lastWether == (int)FlyingAreaSetting.Wether.ThunderRainy) {
 				for (int i=0; i<50; i++) {
 					createStar(0, 73, 0, 80, 1, 3);
 				}

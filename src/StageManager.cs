@@ -82,7 +82,7 @@ public class StageManager : MonoBehaviour {
         if (stageData.stageObjectName != string.Empty)
         {
             GameObject stageObj = Tools.Instance.createObject
-                ((GameObject)Resources.Load("Stage/" + stageData.stageObjectName), 
+                ((GameObject)Resources.Load(Consts.RESOURCE_STAGE_PATH + stageData.stageObjectName), 
                     Manager.Instance.StageContainer.transform);
             
             // Only the "flyingarea" stage hands its FlyingAreaSetting to Manager, so that prefab
@@ -96,7 +96,7 @@ public class StageManager : MonoBehaviour {
         if (stageData.uiObjectName != string.Empty)
         {
            GameObject uiObj = Tools.Instance.createObject
-                ((GameObject)Resources.Load("Stage/" + stageData.uiObjectName),
+                ((GameObject)Resources.Load(Consts.RESOURCE_STAGE_PATH + stageData.uiObjectName),
                     Manager.Instance.UiContainer.transform);
             // Zero offsets put the UI object's edges on its anchors, so it fills the container
             // when anchored to stretch.
@@ -197,7 +197,7 @@ public class StageManager : MonoBehaviour {
         if (data_popup != null)
         {
             popupObj = Tools.Instance.createObject
-            ((GameObject)Resources.Load("Stage/" + data_popup.popupObjectName), parent);
+            ((GameObject)Resources.Load(Consts.RESOURCE_STAGE_PATH + data_popup.popupObjectName), parent);
         }
         
         return popupObj;
@@ -215,7 +215,7 @@ public class StageManager : MonoBehaviour {
         if (data_popup != null)
         {
             popupObj = Tools.Instance.createObject
-            ((GameObject)Resources.Load("Stage/" + data_popup.popupObjectName), parent);
+            ((GameObject)Resources.Load(Consts.RESOURCE_STAGE_PATH + data_popup.popupObjectName), parent);
         }
 
         popupObj.transform.Find("bg/title/Text").GetComponent<Text>().text = title;
@@ -237,7 +237,7 @@ public class StageManager : MonoBehaviour {
         if (data_popup != null)
         {
             popupObj = Tools.Instance.createObject
-            ((GameObject)Resources.Load("Stage/" + data_popup.popupObjectName), parent);
+            ((GameObject)Resources.Load(Consts.RESOURCE_STAGE_PATH + data_popup.popupObjectName), parent);
         }
 
         popupObj.transform.Find("bg/title/Text").GetComponent<Text>().text = title;

@@ -25,7 +25,7 @@ public class TaiyouController : MonoBehaviour {
 
 		// Runs after the time-of-day switch, so this weather check overrides it and hides the sun
 		// even when a variant was activated.
-		if (UserData.lastWether == 3 || UserData.lastWether == 4) {
+		if (UserData.lastWether == (int)FlyingAreaSetting.Wether.Rainy || UserData.lastWether == (int)FlyingAreaSetting.Wether.ThunderRainy) {
 			taiyouSet.SetActive(false);
 		}
 	}

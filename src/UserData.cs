@@ -748,7 +748,7 @@ public class UserData : MonoBehaviour
         }
 
         // 全て外した時はここでリターン
-        if (item_id == 0) {
+        if (item_id == (int)DataBaseMng.ShopitemID.NO_ITEM) {
             return;
         }
 
@@ -828,7 +828,7 @@ public class UserData : MonoBehaviour
             }
         }
 
-        return 0;
+        return (int)DataBaseMng.ShopitemID.NO_ITEM;
     }
 
     /*
