@@ -81,14 +81,12 @@ public class AchievementManager : AbstractAchievementManager
 		
 	private string IntArrayToString(int[] val)
 	{
-		string[] arryString = Array.ConvertAll (val, value => value.ToString ());
-		return string.Join (",", arryString);
+		return string.Join (",", Array.ConvertAll (val, value => value.ToString ()));
 	}
 		
 	private int[] StringToIntArray(string str)
 	{
-		int[] arryInt = Array.ConvertAll (str.Split (','), value => int.Parse (value));
-		return arryInt;
+		return Array.ConvertAll (str.Split (','), value => int.Parse (value));
 	}
 		
 }

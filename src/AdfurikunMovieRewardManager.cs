@@ -60,23 +60,23 @@ public class AdfurikunMovieRewardManager : MonoBehaviour {
 		Debug.Log("■■スタート");
 
 		state = (AdfurikunMovieRewardUtility.ADF_MovieStatus)result;
-		switch (result) {
-		case (int)AdfurikunMovieRewardUtility.ADF_MovieStatus.NOT_PREPARED:
+		switch (state) {
+		case AdfurikunMovieRewardUtility.ADF_MovieStatus.NOT_PREPARED:
 			Debug.Log(""+adnetwork_key+":準備が未完了");
 			break;
-		case (int)AdfurikunMovieRewardUtility.ADF_MovieStatus.PREPARED:
+		case AdfurikunMovieRewardUtility.ADF_MovieStatus.PREPARED:
 			Debug.Log(""+adnetwork_key+":準備完了");
 			break;
-		case (int)AdfurikunMovieRewardUtility.ADF_MovieStatus.PLAYING:
+		case AdfurikunMovieRewardUtility.ADF_MovieStatus.PLAYING:
 			Debug.Log(""+adnetwork_key+":再生開始("+movie_name+")");
 			break;
-		case (int)AdfurikunMovieRewardUtility.ADF_MovieStatus.FINISHED:
+		case AdfurikunMovieRewardUtility.ADF_MovieStatus.FINISHED:
 			Debug.Log(""+adnetwork_key+":再生完了");
 			break;
-		case (int)AdfurikunMovieRewardUtility.ADF_MovieStatus.FAILED:
+		case AdfurikunMovieRewardUtility.ADF_MovieStatus.FAILED:
 			Debug.Log(""+adnetwork_key+":再生失敗");
 			break;
-		case (int)AdfurikunMovieRewardUtility.ADF_MovieStatus.CLOSE:
+		case AdfurikunMovieRewardUtility.ADF_MovieStatus.CLOSE:
 			Debug.Log(""+adnetwork_key+":動画を閉じた");
 			callBackObject.SendMessage("FinishedPlaying");
 			SoundManager.Instance.moveRewardTempPlay();

@@ -29,7 +29,7 @@ public class CacheDataStorage : MonoBehaviour {
     	userDatas[key] = value;
 		diffDatas[key] = 0;
         
-		PlayerPrefs.SetString(key,value.ToString());
+		PlayerPrefs.SetString(key,value);
 		PlayerPrefs.Save();
     }
 

@@ -399,7 +399,7 @@ public class CharacterStatusController : MonoBehaviour
 		// fire only once in each direction.
 		if(UserData.lastWether != (int)FlyingAreaSetting.Wether.Sunny)//天気がいい以外なら
 		{
-			if(base.transform.localPosition.y > cloudMaxY && wheterSwitchDoOnes == false)
+			if(transform.localPosition.y > cloudMaxY && wheterSwitchDoOnes == false)
 			{
 				//プレイヤーの位置が雲の上なら
 				if(UserData.lastWether == (int)FlyingAreaSetting.Wether.Rainy)//台風の時は雨止ませる
@@ -437,7 +437,7 @@ public class CharacterStatusController : MonoBehaviour
 				}
 				wheterSwitchDoOnes = true;
 			}
-			else if(base.transform.localPosition.y <= cloudMaxY && wheterSwitchDoOnes == true)
+			else if(transform.localPosition.y <= cloudMaxY && wheterSwitchDoOnes == true)
 			{
 				//地上に行ったらお日様止める
 				if(UserData.lastWether == (int)FlyingAreaSetting.Wether.Rainy)//台風の時は雨止ませる
@@ -476,8 +476,7 @@ public class CharacterStatusController : MonoBehaviour
 	/// </summary>
 	void changeSkyLight(float targetLight)
 	{
-		Hashtable hash;
-        hash = new Hashtable();
+		Hashtable hash = new Hashtable();
         hash.Add("from", skyLight.intensity);
         hash.Add("to", targetLight);
         hash.Add("time", 1f);

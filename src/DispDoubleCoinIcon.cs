@@ -29,8 +29,7 @@ public class DispDoubleCoinIcon : MonoBehaviour {
 		this.coinCount = coinCount;
 		Tools.Instance.createObject("FlyingAreaObj/DoubleCoinImage",transform);
 		resultCoinText = GetComponent<Text>();
-		Hashtable hash;
-        hash = new Hashtable();
+		Hashtable hash = new Hashtable();
         hash.Add("from", coinCount);
         hash.Add("to", coinCount*2);
         hash.Add("delay",0.9f);

@@ -169,7 +169,7 @@ public class DispFlyingAreaStatus : MonoBehaviour
 			}
 			// The stored result is rounded to 2 places away from zero, for example 12.125 becomes
 			// 12.13. It is rewritten every frame, so it holds the latest distance.
-			Manager.Instance.flyingAreaSetting ().resultDistance = (float)System.Math.Round((double)dis, 2, MidpointRounding.AwayFromZero);
+			Manager.Instance.flyingAreaSetting ().resultDistance = (float)System.Math.Round(dis, 2, MidpointRounding.AwayFromZero);
 			text.text = Manager.Instance.flyingAreaSetting ().resultDistance.ToString ("0.00");
 
 			// This runs every ready frame, so a threshold popup can appear mid-flight.
@@ -198,7 +198,7 @@ public class DispFlyingAreaStatus : MonoBehaviour
 			{
 				restHight = 0.0f;
 			}
-			restHight = (float)System.Math.Round((double)restHight, 2, MidpointRounding.AwayFromZero);
+			restHight = (float)System.Math.Round(restHight, 2, MidpointRounding.AwayFromZero);
 			// resultHeight keeps the peak height, while the label shows the current one.
 			if (Manager.Instance.flyingAreaSetting().resultHeight < restHight)
 			{
@@ -224,7 +224,7 @@ public class DispFlyingAreaStatus : MonoBehaviour
 			// For example, 500 minus 120.5 flown gives 379.50.
 			float restDis = float.Parse(Manager.Instance.flyingAreaSetting ().spownBossData.spown_distance) - dis;
 
-			restDis = (float)System.Math.Round((double)restDis, 2, MidpointRounding.AwayFromZero);
+			restDis = (float)System.Math.Round(restDis, 2, MidpointRounding.AwayFromZero);
 			// The countdown keeps showing until the boss is 3 units behind. After that the popup
 			// switches to the passed text and this component is removed, so the else branch runs
 			// only once.

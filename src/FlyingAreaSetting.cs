@@ -395,7 +395,7 @@ public class FlyingAreaSetting : MonoBehaviour {
 		//ハンド系装備で判断
 		if (equiped == 12) {//サンタの贈り物
 			countNum += 6;
-			countNum += (int)(UserData.loadUserItemData (equiped).level * 1);
+			countNum += UserData.loadUserItemData (equiped).level * 1;
 		}
 
 		return countNum;
@@ -409,7 +409,7 @@ public class FlyingAreaSetting : MonoBehaviour {
 		//ヘッド系装備で判断
 		if (equiped == (int)DataBaseMng.ShopitemID.ZUKIN) {
 			countNum += 1.0f;
-			countNum += (float)(UserData.loadUserItemData (equiped).level * 0.1f);
+			countNum += UserData.loadUserItemData (equiped).level * 0.1f;
 		}
 
 		return countNum;

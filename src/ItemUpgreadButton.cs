@@ -37,14 +37,11 @@ public class ItemUpgreadButton : MonoBehaviour
 
 			// The three equipment boxes are found by object name and rebuilt to show the new
 			// level; each must exist in the scene.
-			var item1 = GameObject.Find ("ItemBox1").GetComponent<ItemPopupCreate> ();
-			item1.equipmentItemBoxCreate ();
+			GameObject.Find ("ItemBox1").GetComponent<ItemPopupCreate> ().equipmentItemBoxCreate ();
 
-			var item2 = GameObject.Find ("ItemBox2").GetComponent<ItemPopupCreate> ();
-			item2.equipmentItemBoxCreate ();
+			GameObject.Find ("ItemBox2").GetComponent<ItemPopupCreate> ().equipmentItemBoxCreate ();
 
-			var item3 = GameObject.Find ("ItemBox3").GetComponent<ItemPopupCreate> ();
-			item3.equipmentItemBoxCreate ();
+			GameObject.Find ("ItemBox3").GetComponent<ItemPopupCreate> ().equipmentItemBoxCreate ();
 
 		} else {
 			//お金返してポップアップ

@@ -485,19 +485,19 @@ public class MapCreater : MonoBehaviour
 			break;
 		}
 		for (int i = 0; i < cloudLow;i++ ) {
-			float randomX = UnityEngine.Random.Range (0f, (float)(createEndX - createStartX));
+			float randomX = UnityEngine.Random.Range (0f, createEndX - createStartX);
 			float randomY = UnityEngine.Random.Range (spownZahyouLowLimit, spownZahyouHightLimit);
 			float randomZ = UnityEngine.Random.Range (-30f, 40f);
 			createCloudObj (randomX, randomY, randomZ,mapParentObj);
 		}
 		for (int i = 0; i < cloudMiddle;i++ ) {
-			float randomX = UnityEngine.Random.Range (0f, (float)(createEndX - createStartX));
+			float randomX = UnityEngine.Random.Range (0f, createEndX - createStartX);
 			float randomY = UnityEngine.Random.Range (spownZahyouLowLimit, spownZahyouHightLimit);
 			float randomZ = UnityEngine.Random.Range (100f, 200f);
 			createCloudObj (randomX, randomY, randomZ,mapParentObj);
 		}
 		for (int i = 0; i < cloudHigh;i++ ) {
-			float randomX = UnityEngine.Random.Range (0f, (float)(createEndX - createStartX));
+			float randomX = UnityEngine.Random.Range (0f, createEndX - createStartX);
 			float randomY = UnityEngine.Random.Range (spownZahyouLowLimit, spownZahyouHightLimit);
 			float randomZ = UnityEngine.Random.Range (200f, 400f);
 			createCloudObj (randomX, randomY, randomZ,mapParentObj);

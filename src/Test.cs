@@ -13,7 +13,7 @@ public class Test : MonoBehaviour
     {
         //Rigidbodyを取得  
         charRigid = GameObject.Find("Cube").GetComponent<Rigidbody>();
-		body = GameObject.Find("Cube").gameObject;
+		body = GameObject.Find("Cube");
 		// Keeps this object a fixed height above "Cube".
 		posiY = this.transform.position.y - GameObject.Find("Cube").transform.position.y;
     }

@@ -168,7 +168,7 @@ public class TouchDispController : MonoBehaviour
             turboObj.transform.localEulerAngles = Tools.Instance.getVector(0f, -90f);
             turboObj.transform.localPosition = Tools.Instance.getVector(-0.52f, -5.1f);
 
-            Manager.Instance.flyingAreaSetting().skyColorChange(new Color(0.29411766f, 0.29411766f, 0.29411766f), 0.5f, 5f);
+            Manager.Instance.flyingAreaSetting().skyColorChange(new Color(75f / 255f, 75f / 255f, 75f / 255f), 0.5f, 5f);
         }
         else
         {

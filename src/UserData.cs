@@ -532,8 +532,7 @@ public class UserData : MonoBehaviour
         int num;
         // An unsaved or unparsable level counts as 1, not 0. So a character with no training saved
         // contributes one per menu entry to the sum.
-        bool tryParseCheck = int.TryParse (CacheDataStorage.Instance.getData ("UserCharacterTrainingData_" + CharacterId.ToString() + "_" + trainingId.ToString()), out num);
-        if (tryParseCheck) {
+        if (int.TryParse (CacheDataStorage.Instance.getData ("UserCharacterTrainingData_" + CharacterId.ToString() + "_" + trainingId.ToString()), out num)) {
             return num;
         } else {
             return 1;
@@ -710,8 +709,7 @@ public class UserData : MonoBehaviour
         if (param != null) {
             // The value is lu_length times level, plus param. For example, lu_length 2 at level 5
             // with param 10 gives 20.
-            int calcParam = int.Parse (param.lu_length) * userItemData.level + int.Parse (param.param);
-            return calcParam;
+            return int.Parse (param.lu_length) * userItemData.level + int.Parse (param.param);
         } else {
             return 0;
         }
