@@ -48,12 +48,12 @@ public class AchievementMenuCreate : MonoBehaviour {
 	/// list.
 	/// </summary>
 	private void createOneMenu(AchievementTable.Row menuData) {
-		GameObject o = Tools.Instance.createObject(menuObj, transform);
-		o.transform.SetParent(transform);
-		o.transform.localScale = Vector3.one;
-		AchivementButton b = o.GetComponent <AchivementButton>();
-		b.achivementCode = menuData.achievement_code;
-		b.dispSetting();
+		GameObject menu = Tools.Instance.createObject(menuObj, transform);
+		menu.transform.SetParent(transform);
+		menu.transform.localScale = Vector3.one;
+		AchivementButton button = menu.GetComponent <AchivementButton>();
+		button.achivementCode = menuData.achievement_code;
+		button.dispSetting();
 	}
 
 	private void SyncAchivement() {

@@ -106,9 +106,9 @@ public class AdMobManager : MonoBehaviour {
 
 	//広告閉じた時
 	private void HandleAdClosed(object sender, EventArgs e){
-		int num = UnityEngine.Random.Range(10, 30);
-		GameObject fopup = Manager.Instance.stageManager().createPopup("interGetCoin");
-		fopup.transform.Find("InterGetCoinController").GetComponent<InterGetCoinController>().coin = num;
+		int coin = UnityEngine.Random.Range(10, 30);
+		GameObject popup = Manager.Instance.stageManager().createPopup("interGetCoin");
+		popup.transform.Find("InterGetCoinController").GetComponent<InterGetCoinController>().coin = coin;
 
 		interstitial.Destroy();
 		RequestInterstitial();

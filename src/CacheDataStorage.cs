@@ -40,11 +40,11 @@ public class CacheDataStorage : MonoBehaviour {
 			return (string)userDatas[key];
 		}
 
-		string getDataMatStr = PlayerPrefs.GetString(key);
+		string storedValue = PlayerPrefs.GetString(key);
 
 		diffDatas[key] = 1;
-		userDatas[key] = getDataMatStr;
-		return getDataMatStr;
+		userDatas[key] = storedValue;
+		return storedValue;
     }
 
 }

@@ -23,9 +23,9 @@ public class CreateGachaCoin : MonoBehaviour {
 			span -= Time.deltaTime;
 
 			if (span < 0) {
-				GameObject o = Tools.Instance.createObject(coin, transform);
-				o.transform.position -= Tools.Instance.getVector(Random.Range(-10f, 10f), 0);
-				o.GetComponent <CoinFalldown>().coinTarget = coinTarget;
+				GameObject newCoin = Tools.Instance.createObject(coin, transform);
+				newCoin.transform.position -= Tools.Instance.getVector(Random.Range(-10f, 10f), 0);
+				newCoin.GetComponent <CoinFalldown>().coinTarget = coinTarget;
 				span = 0.1f;
 			}
 

@@ -89,12 +89,12 @@ public class DispTraining : MonoBehaviour {
 		DateTime today = DateTime.Now;
 		// The first queued entry whose end time is still in the future is the one in progress; ids
 		// outside 1..6 show no marker.
-		foreach (string queue2 in queues) {
-			string time = UserData.loadTrainingTime(Manager.Instance.nowSelectCharacterData.id, int.Parse(queue2));
+		foreach (string kind in queues) {
+			string time = UserData.loadTrainingTime(Manager.Instance.nowSelectCharacterData.id, int.Parse(kind));
 			DateTime trainingTime = Tools.Instance.createDateTimeFormat(time);
 
 			if (today < trainingTime) {
-				nowTraining = int.Parse(queue2);
+				nowTraining = int.Parse(kind);
 				break;
 			}
 		}
@@ -138,15 +138,15 @@ public class DispTraining : MonoBehaviour {
 		string[] queues = queue.Split(',');
 
 		//	キューの最後を取得、そのトレーニングの時間を取得
-		int tqno = int.Parse(queues[queues.Length - 1]);
+		int lastQueue = int.Parse(queues[queues.Length - 1]);
 
 		DateTime today = DateTime.Now;
-		string time = UserData.loadTrainingTime(Manager.Instance.nowSelectCharacterData.id, tqno);
+		string time = UserData.loadTrainingTime(Manager.Instance.nowSelectCharacterData.id, lastQueue);
 		DateTime trainingTime = Tools.Instance.createDateTimeFormat(time);
 		
 		if (today.AddSeconds(1) < trainingTime) {
-			TimeSpan time2 = trainingTime - today;
-			result = Tools.Instance.createTimeFormat(time2);
+			TimeSpan remaining = trainingTime - today;
+			result = Tools.Instance.createTimeFormat(remaining);
 		}
 		return result;
 	}

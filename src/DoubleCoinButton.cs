@@ -37,19 +37,19 @@ public class DoubleCoinButton : MonoBehaviour {
 	/// Called after the reward video has played.
 	/// </summary>
 	public void FinishedPlaying(){
-		int distanse = Manager.Instance.flyingAreaSetting().resultCoin;
+		int coin = Manager.Instance.flyingAreaSetting().resultCoin;
 		
 		//課金対応
 		if(UserData.IAP_DoubleCoin){
-			distanse *= 2;
+			coin *= 2;
 		}
 		
 		GameObject coinObj = GameObject.Find ("GetCountText");
 		// int.Parse throws if the shown text is not a plain integer.
-		DispDoubleCoinIcon dispDoubleCoinicon = coinObj.GetComponent<DispDoubleCoinIcon> ();
+		DispDoubleCoinIcon dispDoubleCoinIcon = coinObj.GetComponent<DispDoubleCoinIcon> ();
 		
 		//たすだけ
-		dispDoubleCoinicon.doubleCoin(int.Parse(coinObj.GetComponent<Text>().text));
+		dispDoubleCoinIcon.doubleCoin(int.Parse(coinObj.GetComponent<Text>().text));
 		
 		// Greys the button out, so the bonus can be taken once per button instance.
 		availability = false;

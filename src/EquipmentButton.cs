@@ -23,12 +23,12 @@ public class EquipmentButton : MonoBehaviour {
 		// Saved before the refreshes below so that they read the new equipment.
 		UserData.saveEquipmentItem(equipmentNo, item_id);
 
-		GameObject titlePopup = GameObject.Find("UI_Title");
-		titlePopup.transform.Find("ItemBox1").GetComponent <ItemPopupCreate>().equipmentItemBoxCreate();
-		titlePopup.transform.Find("ItemBox2").GetComponent <ItemPopupCreate>().equipmentItemBoxCreate();
-		titlePopup.transform.Find("ItemBox3").GetComponent <ItemPopupCreate>().equipmentItemBoxCreate();
+		GameObject title = GameObject.Find("UI_Title");
+		title.transform.Find("ItemBox1").GetComponent <ItemPopupCreate>().equipmentItemBoxCreate();
+		title.transform.Find("ItemBox2").GetComponent <ItemPopupCreate>().equipmentItemBoxCreate();
+		title.transform.Find("ItemBox3").GetComponent <ItemPopupCreate>().equipmentItemBoxCreate();
 
-		titlePopup.transform.Find("StatusPanel").GetComponent <ClipBoradDispController>().OnEnable();
+		title.transform.Find("StatusPanel").GetComponent <ClipBoradDispController>().OnEnable();
 
 		EquipmentDispController.equipment(GameObject.Find("Character").transform.GetChild(0).gameObject);
 		Destroy (transform.parent.gameObject);

@@ -80,11 +80,11 @@ public class GachaButton : MonoBehaviour {
 		int[] getItemList = UserData.loadGetItemList ();
 		// FirstOrDefault returns 0 when the id is absent, so 0 means "not owned yet". This relies
 		// on item ids never being 0.
-		int ret = 0;
+		int ownedId = 0;
 		if (getItemList != null) {
-			ret = getItemList.FirstOrDefault (no => no == int.Parse (gachaItem.item_id));
+			ownedId = getItemList.FirstOrDefault (no => no == int.Parse (gachaItem.item_id));
 		}
-		if (ret == 0) {
+		if (ownedId == 0) {
 			gachaResult.transform.Find ("bg/NewItem").gameObject.SetActive (true);
 			gachaResult.transform.Find ("bg/LevelUp").gameObject.SetActive (false);
 			gachaResult.transform.Find ("bg/title/Text").GetComponent<Text> ().text = "新しいアイテムGet!!";

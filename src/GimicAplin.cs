@@ -60,8 +60,8 @@ public class GimicAplin : GimicParent
         // doOnes keeps the bomb effect to a single spawn once 0.3 seconds have passed.
         if (timer < 1f && !doOnes)
         {
-            GameObject objA = Tools.Instance.createObject("FlyingAreaObj/ApplinBom", transform.parent);
-            objA.transform.position = transform.position + Tools.Instance.getVector(0, 3, -2);
+            GameObject bomb = Tools.Instance.createObject("FlyingAreaObj/ApplinBom", transform.parent);
+            bomb.transform.position = transform.position + Tools.Instance.getVector(0, 3, -2);
             doOnes = true;
         }
 

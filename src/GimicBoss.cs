@@ -20,8 +20,8 @@ public class GimicBoss : MonoBehaviour
     void OnEnable()
     {
         //kaze消す
-        GameObject[] sampleArray  = GameObject.FindGameObjectsWithTag("kaze");
-        foreach (var item in sampleArray ) {
+        GameObject[] kazeObjects  = GameObject.FindGameObjectsWithTag("kaze");
+        foreach (var item in kazeObjects ) {
             if (transform.position.x - 1500 < item.transform.position.x)
             {
                 if (item.transform.position.x < transform.position.x)
@@ -57,10 +57,10 @@ public class GimicBoss : MonoBehaviour
             float damage = 0;
 
 
-            Rigidbody objrigid = col.gameObject.GetComponent<Rigidbody>();
+            Rigidbody charRigid = col.gameObject.GetComponent<Rigidbody>();
 
             // speed
-            damage = objrigid.velocity.x + Math.Abs(objrigid.velocity.y) + Manager.Instance.nowSelectCharacterData.attack;
+            damage = charRigid.velocity.x + Math.Abs(charRigid.velocity.y) + Manager.Instance.nowSelectCharacterData.attack;
 
             hp -= damage;
             checkBossHp(true,col.GetComponent<CharacterStatusController>());
@@ -133,13 +133,13 @@ public class GimicBoss : MonoBehaviour
         // object.
         for (int i = 0; i < 10; i++)
         {
-            GameObject objA = Tools.Instance.createObject(brokeObj, this.transform);
-            objA.GetComponent<BrokenGimic>().power = power;
-            objA.transform.SetParent(Manager.Instance.flyingAreaSetting().transform);
+            GameObject broken = Tools.Instance.createObject(brokeObj, this.transform);
+            broken.GetComponent<BrokenGimic>().power = power;
+            broken.transform.SetParent(Manager.Instance.flyingAreaSetting().transform);
 
-            GameObject objB = Tools.Instance.createObject(coinObj, this.transform);
-            objB.GetComponent<BrokenGimic>().power = power;
-            objB.transform.SetParent(Manager.Instance.flyingAreaSetting().transform);
+            GameObject coin = Tools.Instance.createObject(coinObj, this.transform);
+            coin.GetComponent<BrokenGimic>().power = power;
+            coin.transform.SetParent(Manager.Instance.flyingAreaSetting().transform);
         }
 
         Destroy(gameObject);

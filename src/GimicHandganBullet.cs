@@ -27,8 +27,8 @@ public class GimicHandganBullet : MonoBehaviour
     public void delete()
     {
         Manager.Instance.soundManager().PlaySE("heli_bom");
-        GameObject objA =Tools.Instance.createObject("FlyingAreaObj/Big Bang", this.transform);
-            objA.transform.SetParent(Manager.Instance.flyingAreaSetting().transform);
+        GameObject bigBang =Tools.Instance.createObject("FlyingAreaObj/Big Bang", this.transform);
+            bigBang.transform.SetParent(Manager.Instance.flyingAreaSetting().transform);
 
         Destroy(gameObject);
     }

@@ -76,13 +76,13 @@ public class GimicHeli : GimicParent
         if (timer < 0)
         {
             Manager.Instance.soundManager().PlaySE("heli_missile");
-            GameObject objA =Tools.Instance.createObject("FlyingAreaObj/Missile", this.transform);
-            objA.transform.SetParent(Manager.Instance.flyingAreaSetting().gameObject.transform);
-            objA.transform.localPosition += Vector3.zero;
-            objA.transform.eulerAngles = Vector3.zero;
-            objA.transform.eulerAngles = this.transform.parent.eulerAngles - Tools.Instance.getVector(0, 0, 20);
+            GameObject missile =Tools.Instance.createObject("FlyingAreaObj/Missile", this.transform);
+            missile.transform.SetParent(Manager.Instance.flyingAreaSetting().gameObject.transform);
+            missile.transform.localPosition += Vector3.zero;
+            missile.transform.eulerAngles = Vector3.zero;
+            missile.transform.eulerAngles = this.transform.parent.eulerAngles - Tools.Instance.getVector(0, 0, 20);
             // Missile start speed is the character's x speed divided by 100.
-            objA.transform.Find ("missile_01").GetComponent<GimicHeliMIssile> ().startSpeed = Manager.Instance.flyingAreaSetting().charRigidbody.velocity.x/100f;
+            missile.transform.Find ("missile_01").GetComponent<GimicHeliMIssile> ().startSpeed = Manager.Instance.flyingAreaSetting().charRigidbody.velocity.x/100f;
             timer = 1f;
 
         }

@@ -56,9 +56,9 @@ public abstract class GimicParent : MonoBehaviour
         // Twenty debris pieces, reparented to the flying area so they survive Destroy(destroyObj).
         for (int i = 0; i < 20; i++)
         {
-            GameObject objA = Tools.Instance.createObject(brokenObj, this.transform);
-            objA.GetComponent<BrokenGimic>().power = power;
-            objA.transform.SetParent(Manager.Instance.flyingAreaSetting().transform);
+            GameObject broken = Tools.Instance.createObject(brokenObj, this.transform);
+            broken.GetComponent<BrokenGimic>().power = power;
+            broken.transform.SetParent(Manager.Instance.flyingAreaSetting().transform);
         }
 
         Destroy(destroyObj);

@@ -44,10 +44,10 @@ public class GimicZombi : GimicParent
     {
         Manager.Instance.soundManager().PlaySE("zombi_hit");
         float damage = 0;
-        Rigidbody objrigid = col.gameObject.GetComponent<Rigidbody>();
+        Rigidbody charRigid = col.gameObject.GetComponent<Rigidbody>();
 
         //speed+jump+addDamage
-        damage = objrigid.velocity.x + objrigid.velocity.y + Manager.Instance.nowSelectCharacterData.attack;
+        damage = charRigid.velocity.x + charRigid.velocity.y + Manager.Instance.nowSelectCharacterData.attack;
 
         hp -= damage;
         float power = 0;
@@ -61,7 +61,7 @@ public class GimicZombi : GimicParent
                 power = 50;
             }
             col.GetComponent<CharacterStatusController>().zombiClash(1f);
-            objrigid.AddForce(Tools.Instance.getVector(-power, power), ForceMode.Impulse);
+            charRigid.AddForce(Tools.Instance.getVector(-power, power), ForceMode.Impulse);
             brokenObject(brokeObj, "ゾンビ破壊!!", 10, 15, this.gameObject);
         }
         else
@@ -76,7 +76,7 @@ public class GimicZombi : GimicParent
             }
 
 
-            objrigid.AddForce(Tools.Instance.getVector(10, 40), ForceMode.Impulse);
+            charRigid.AddForce(Tools.Instance.getVector(10, 40), ForceMode.Impulse);
             brokenObject(brokeObj, "ゾンビ破壊!!", 10, 15, this.gameObject);
         }
 

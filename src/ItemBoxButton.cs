@@ -14,9 +14,9 @@ public class ItemBoxButton : MonoBehaviour {
 		ItemBoxCreate itemBoxCreate = transform.parent.GetComponent<ItemBoxCreate>();
 		itemBoxCreate.selectItemCreate(item_id,false);
 		GameObject popup = GameObject.Find("Popup_Item");
-		ItemUpgreadButton upgread = popup.transform.Find("upgread").GetComponent<ItemUpgreadButton>();
-		upgread.lv = transform.Find("Lv").GetComponent<Text>();
-		upgread.lvKage = transform.Find("LvKage").GetComponent<Text>();
+		ItemUpgreadButton upgradeButton = popup.transform.Find("upgread").GetComponent<ItemUpgreadButton>();
+		upgradeButton.lv = transform.Find("Lv").GetComponent<Text>();
+		upgradeButton.lvKage = transform.Find("LvKage").GetComponent<Text>();
 
 	}
 }

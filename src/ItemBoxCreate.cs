@@ -102,24 +102,24 @@ public class ItemBoxCreate : MonoBehaviour {
 		
 		// The upgrade cost is level squared times a rarity factor. For example, a level 3 R item
 		// costs 9 × 200 = 1800. Any other rarity keeps the bare square.
-		int addPhysicalPowerValue = (itemData.level * itemData.level);
+		int upgradePrice = (itemData.level * itemData.level);
 		if (itemRow.reality == "N") {
-			addPhysicalPowerValue *= 100;
+			upgradePrice *= 100;
 		}else if(itemRow.reality == "R"){
-			addPhysicalPowerValue *= 200;
+			upgradePrice *= 200;
 		}else if(itemRow.reality == "SR"){
-			addPhysicalPowerValue *= 500;
+			upgradePrice *= 500;
 		}
 		
-		EquipmentButton equipmentButton1 = this.transform.parent.parent.Find ("ok").GetComponent<EquipmentButton>();
-		equipmentButton1.equipmentNo = equipmentNo;
-		equipmentButton1.item_id = item_id;
+		EquipmentButton okButton = this.transform.parent.parent.Find ("ok").GetComponent<EquipmentButton>();
+		okButton.equipmentNo = equipmentNo;
+		okButton.item_id = item_id;
 		
 		EquipmentButton cancelButton = this.transform.parent.parent.Find ("cancel").GetComponent<EquipmentButton>();
 		cancelButton.equipmentNo = equipmentNo;
 		
 		ItemUpgreadButton upgradeButton = this.transform.parent.parent.Find ("upgread").GetComponent<ItemUpgreadButton>();
-		upgradeButton.upgreadPrice = addPhysicalPowerValue;
+		upgradeButton.upgreadPrice = upgradePrice;
 		upgradeButton.item_id = item_id;
 		upgradeButton.itemBoxCreate = this;
 
@@ -127,7 +127,7 @@ public class ItemBoxCreate : MonoBehaviour {
 		// instead of a price.
 		if (itemData.level < int.Parse (itemRow.max_level)) {
 			
-			selectBg.Find ("ItemDescription/upgreadCostBg/upgreadPrice").GetComponent<Text> ().text = addPhysicalPowerValue.ToString ();
+			selectBg.Find ("ItemDescription/upgreadCostBg/upgreadPrice").GetComponent<Text> ().text = upgradePrice.ToString ();
 			this.transform.parent.parent.Find ("upgread").GetComponent<Image> ().color = Color.white;
 			upgradeButton.enableButton = true;
 		} else {

@@ -17,10 +17,10 @@ public class LeaderboardManager : AbstractLeaderboardManager
 	}
 
 	protected override int[] LoadScore() {
-		int[] tmpdatas = new int[2];
-		tmpdatas[0] = (int)UserData.loadCharacterUserData(1).best_distance;
-		tmpdatas[1] = (int)UserData.loadCharacterUserData(1).best_height;
-		return tmpdatas;
+		int[] scores = new int[2];
+		scores[0] = (int)UserData.loadCharacterUserData(1).best_distance;
+		scores[1] = (int)UserData.loadCharacterUserData(1).best_height;
+		return scores;
 	}
 
 }

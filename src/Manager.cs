@@ -138,8 +138,8 @@ public class Manager : MonoBehaviour {
 			timeleft = 1.0f;
 
 			if(UserData.shareIncentive == Consts.ShareIncentiveStatus.Get){
-				GameObject fopup = Instance.stageManager().createPopup("incentiveTriger");
-				fopup.GetComponent<IncentiveTrigerButton>().coin = UnityEngine.Random.Range(100,300);
+				GameObject popup = Instance.stageManager().createPopup("incentiveTriger");
+				popup.GetComponent<IncentiveTrigerButton>().coin = UnityEngine.Random.Range(100,300);
 				UserData.shareIncentive = Consts.ShareIncentiveStatus.NotReady;
 			}else if(UserData.shareIncentive == Consts.ShareIncentiveStatus.NotReady
 					 && Tools.Instance.createDateTimeFormat(UserData.loadShareTime()) < System.DateTime.Now){
@@ -204,9 +204,9 @@ public class Manager : MonoBehaviour {
 
 		string[] strList = strQueue.Split (',');
 
-		int n = int.Parse(strList [strList.Length - 1]);
+		int lastQueue = int.Parse(strList [strList.Length - 1]);
 
-		string timeValue = UserData.loadTrainingTime(Instance.nowSelectCharacterData.id, n);
+		string timeValue = UserData.loadTrainingTime(Instance.nowSelectCharacterData.id, lastQueue);
 
 		return Tools.Instance.createDateTimeFormat(timeValue);
 	}

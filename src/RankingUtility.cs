@@ -62,7 +62,7 @@ public class RankingUtility : MonoBehaviour {
 		GooglePlayManager.ActionScoresListLoaded -= ActionScoreRequestReceived;
 	}
 
-	void ActionScoreRequestReceived (GooglePlayResult obj) {
+	void ActionScoreRequestReceived (GooglePlayResult result) {
 		Debug.Log("★List");
 
 		// 配列のスコア情報の値を受け取るイベントを削除

@@ -55,11 +55,11 @@ public class SkyStarCreate : MonoBehaviour {
 	/// ends, so a star can land exactly on maxX or maxY.
 	/// </summary>
 	private void createStar(float minX, float maxX, float minY, float maxY, float scaleMin, float scaleMax) {
-		GameObject o = Tools.Instance.createObject(starObj, transform);
-		o.transform.localPosition = Tools.Instance.getVector(Random.Range(minX, maxX), Random.Range(minY, maxY), 0);
+		GameObject star = Tools.Instance.createObject(starObj, transform);
+		star.transform.localPosition = Tools.Instance.getVector(Random.Range(minX, maxX), Random.Range(minY, maxY), 0);
 		// One random value is used for all three axes so the star keeps its proportions.
 		float scale = Random.Range(scaleMin, scaleMax);
-		o.transform.localScale = Tools.Instance.getVector(scale, scale, scale);
+		star.transform.localScale = Tools.Instance.getVector(scale, scale, scale);
 	}
 
 

@@ -274,12 +274,12 @@ public class StageManager : MonoBehaviour {
 	{
 		// The CoinBonus parameter is a percentage: 150 gives 1.5, so 20 coins become 30. A value
 		// of 0 counts as 100% rather than wiping the bonus.
-		float evotionVal = UserData.loadEquipmentItemParam(Consts.ParamCategory.CoinBonus) / 100f;
-		if (evotionVal == 0f) {
-			evotionVal = 1f;
+		float coinBonus = UserData.loadEquipmentItemParam(Consts.ParamCategory.CoinBonus) / 100f;
+		if (coinBonus == 0f) {
+			coinBonus = 1f;
 		}
 		// The cast truncates, so 15 * 1.5 = 22.5 becomes 22.
-		int resultGimicBonusCoin = (int)(gimicBonusCoin * evotionVal);
+		int resultGimicBonusCoin = (int)(gimicBonusCoin * coinBonus);
 
 		//ポップアップの作成
 		GameObject scorePopup = Manager.Instance.stageManager().createPopup("gimic", true);

@@ -60,8 +60,8 @@ public class TouchDispJump : MonoBehaviour {
 			charRigid.AddForce(Tools.Instance.getVector(charRigid.velocity.x * 0.8f, charRigid.velocity.y * 0.8f), ForceMode.Impulse);
 			SoundManager.Instance.PlaySE("fire02");
 
-			GameObject o = Manager.Instance.stageManager().createPopup("bonus");
-			o.transform.Find("BackgroundImage/StarTitleText").GetComponent<Text>().text = "Niceジャンプ!!";
+			GameObject popup = Manager.Instance.stageManager().createPopup("bonus");
+			popup.transform.Find("BackgroundImage/StarTitleText").GetComponent<Text>().text = "Niceジャンプ!!";
 			Manager.Instance.flyingAreaSetting().resultStar += 1;
 			Manager.Instance.soundManager().PlaySE ("star");
 

@@ -11,9 +11,9 @@ public class UnlockButton : MonoBehaviour {
 		if (price <= UserData.coin) {
 			UserData.coin -= price;
 			UserData.unlockEquipment(equipmentNo);
-			GameObject camera = GameObject.Find("UI_Title");
+			GameObject title = GameObject.Find("UI_Title");
 			// OnEnable is called directly so the already active panel redraws with the new slot.
-			camera.transform.Find("StatusPanel").GetComponent<ClipBoradDispController>().OnEnable();
+			title.transform.Find("StatusPanel").GetComponent<ClipBoradDispController>().OnEnable();
 			Manager.Instance.stageManager().createMessagePopup("やったねっ!!", "装備枠が１枠増えました！！\nずーーっとです。おめでとう！！", "わ〜いっ!!");
 			Object.Destroy(popup);
 		} else {
