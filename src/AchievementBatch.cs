@@ -24,8 +24,8 @@ public class AchievementBatch : MonoBehaviour {
 
 		List<AchievementTable.Row> allDatas = CSVManager.Instance.achievement.GetRowList();
 		foreach (AchievementTable.Row row in allDatas) {
-			Consts.AchievmentStatusType unlockFlg = UserData.loadAchivementStatus(row.achievement_code);
-			if (Consts.AchievmentStatusType.Clear == unlockFlg) {
+			Consts.AchievmentStatusType achievementFlg = UserData.loadAchivementStatus(row.achievement_code);
+			if (Consts.AchievmentStatusType.Clear == achievementFlg) {
 				count += 1;
 			}
 		}

@@ -193,18 +193,18 @@ public class DispFlyingAreaStatus : MonoBehaviour
 				// are relative to it.
 				startHight = Character.transform.position.y;
 			}
-			float restHight = Character.transform.position.y - startHight;
-			if (restHight < 0.0f)
+			float nowHight = Character.transform.position.y - startHight;
+			if (nowHight < 0.0f)
 			{
-				restHight = 0.0f;
+				nowHight = 0.0f;
 			}
-			restHight = (float)System.Math.Round(restHight, 2, MidpointRounding.AwayFromZero);
+			nowHight = (float)System.Math.Round(nowHight, 2, MidpointRounding.AwayFromZero);
 			// resultHeight keeps the peak height, while the label shows the current one.
-			if (Manager.Instance.flyingAreaSetting().resultHeight < restHight)
+			if (Manager.Instance.flyingAreaSetting().resultHeight < nowHight)
 			{
-				Manager.Instance.flyingAreaSetting().resultHeight = restHight;
+				Manager.Instance.flyingAreaSetting().resultHeight = nowHight;
 			}
-			text.text = restHight.ToString ("0.00");
+			text.text = nowHight.ToString ("0.00");
 
 		}
 		else if (type == Type.characterChangeTime && Manager.Instance.flyingAreaSetting().nowReady) {

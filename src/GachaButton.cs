@@ -149,9 +149,9 @@ public class GachaButton : MonoBehaviour {
 	private int realityChoice(int type)
 	{
 		int sumPercent = 0;
-		if (type == 1) {
+		if (type == (int)GachaStartButton.Type.Rare) {
 			sumPercent += realityN;
-		} else if (type == 2) {
+		} else if (type == (int)GachaStartButton.Type.SRare) {
 			sumPercent += realityN + realityR;
 		} 
 		

@@ -29,7 +29,7 @@ public class MailBatchi : MonoBehaviour {
 	public void dispSetting(){
 
 		int readedCount = 0;
-		int infoReadedCount = 0;
+		int infoUnreadCount = 0;
 		int totalCount = 0;
 
 		if (type == Type.Info || type == Type.Total) {
@@ -40,13 +40,13 @@ public class MailBatchi : MonoBehaviour {
 				// A notice counts only once the flight count has reached its threshold, it is not
 				// deleted and it is still unread.
 				if (int.Parse (mData.count) <= UserData.flightCount && mData.delete_flg != "1" && UserData.loadInfoStatus (mData.Info_id) == Consts.MailStatus.NotRead) {
-					infoReadedCount++;
+					infoUnreadCount++;
 				}
 					
 			}
 
 
-			totalCount+=infoReadedCount;
+			totalCount+=infoUnreadCount;
 		}
 
 		if (type == Type.Mission || type == Type.Total) {
