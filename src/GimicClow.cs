@@ -9,7 +9,7 @@ public class GimicClow : MonoBehaviour
         if (col.gameObject.tag == "Caractor")
         {
             // Crows are picked up only in Normal mode, so another mode isn't overridden.
-            if (!(Manager.Instance.flyingAreaSetting().nowCharacterMode == FlyingAreaSetting.CharacterMode.Nomal))
+            if (Manager.Instance.flyingAreaSetting().nowCharacterMode != FlyingAreaSetting.CharacterMode.Nomal)
             {
                 return;
             }
