@@ -42,7 +42,7 @@ public class DispTraining : MonoBehaviour {
 		int batchCount = 0;
 		// A stored time of "-1" counts as ready; otherwise a time no more than one second ahead
 		// already counts as finished.
-		DateTime today = DateTime.Now;
+		DateTime nowTime = DateTime.Now;
 		foreach (MenuData menu in Manager.Instance.menuDatas) {
 			string time = UserData.loadTrainingTime(Manager.Instance.nowSelectCharacterData.id, menu.menuId);
 			DateTime trainingTime = Tools.Instance.createDateTimeFormat(time);
@@ -51,7 +51,7 @@ public class DispTraining : MonoBehaviour {
 			// returns for it.
 			if (time == "-1") {
 				batchCount++;
-			} else if (trainingTime != DateTime.MinValue && trainingTime <= today.AddSeconds(1)) {
+			} else if (trainingTime != DateTime.MinValue && trainingTime <= nowTime.AddSeconds(1)) {
 				batchCount++;
 			}
 		}
@@ -86,14 +86,14 @@ public class DispTraining : MonoBehaviour {
 
 
 		int nowTraining = 0;
-		DateTime today = DateTime.Now;
+		DateTime nowTime = DateTime.Now;
 		// The first queued entry whose end time is still in the future is the one in progress; ids
 		// outside 1..6 show no marker.
 		foreach (string kind in queues) {
 			string time = UserData.loadTrainingTime(Manager.Instance.nowSelectCharacterData.id, int.Parse(kind));
 			DateTime trainingTime = Tools.Instance.createDateTimeFormat(time);
 
-			if (today < trainingTime) {
+			if (nowTime < trainingTime) {
 				nowTraining = int.Parse(kind);
 				break;
 			}
@@ -140,12 +140,12 @@ public class DispTraining : MonoBehaviour {
 		//	キューの最後を取得、そのトレーニングの時間を取得
 		int lastQueue = int.Parse(queues[queues.Length - 1]);
 
-		DateTime today = DateTime.Now;
+		DateTime nowTime = DateTime.Now;
 		string time = UserData.loadTrainingTime(Manager.Instance.nowSelectCharacterData.id, lastQueue);
 		DateTime trainingTime = Tools.Instance.createDateTimeFormat(time);
 		
-		if (today.AddSeconds(1) < trainingTime) {
-			TimeSpan remaining = trainingTime - today;
+		if (nowTime.AddSeconds(1) < trainingTime) {
+			TimeSpan remaining = trainingTime - nowTime;
 			result = Tools.Instance.createTimeFormat(remaining);
 		}
 		return result;
