@@ -31,8 +31,8 @@ public class Jump : MonoBehaviour {
 		obj1.GetComponent<Animator>().SetBool("NowJump",true);
 		// Turns the run speed into lift: velocity x of 8 gives an upward impulse of 8 after the
 		// body is stopped. This path leaves the status unchanged.
-		float x = obj1.transform.parent.gameObject.GetComponent<Rigidbody>().velocity.x;
+		float movePow = obj1.transform.parent.gameObject.GetComponent<Rigidbody>().velocity.x;
 		obj1.transform.parent.gameObject.GetComponent<Rigidbody>().velocity = Vector3.zero;
-		obj1.transform.parent.gameObject.GetComponent<Rigidbody>().AddForce(new Vector3(10,x,0),ForceMode.Impulse);
+		obj1.transform.parent.gameObject.GetComponent<Rigidbody>().AddForce(new Vector3(10,movePow,0),ForceMode.Impulse);
 	}
 }
